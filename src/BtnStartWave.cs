@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BtnStartWave : MonoBehaviour {
+	public GameMNG game;
+	/// <summary>
+	/// Does nothing when called.
+	/// </summary>
+	public void startWave()
+	{
+	}
+}
