@@ -66,9 +66,9 @@ public class ChampionTeemo : Champion
 			{
 				if(ProgramDataMNG.getInstance().soundOnOff)
 				{
-					GameObject go = (GameObject)Instantiate(ResourceMNG.getInstance().prefabAudioSourceHit);
-					go.GetComponent<AudioSourceDestoryer>().fUpdate = 3;
-					AudioSource source = go.GetComponent<AudioSource>(); 
+					GameObject goSound = (GameObject)Instantiate(ResourceMNG.getInstance().prefabAudioSourceHit);
+					goSound.GetComponent<AudioSourceDestoryer>().fUpdate = 3;
+					AudioSource source = goSound.GetComponent<AudioSource>(); 
 					source.clip = DataMNG.getInstance().mClipDisable;
 					source.Play();		
 				}

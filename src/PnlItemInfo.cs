@@ -99,7 +99,7 @@ public class PnlItemInfo : MonoBehaviour
         labelTier.GetComponent<UILocalize>().key = item.getTierText();
         labelTier.GetComponent<UILocalize>().value = Localization.Get(item.getTierText());
 
-        if (item.mType == BtnUpgrade.TypeUpgrade.AtkType)
+        if (item.mType == BtnUpgrade.TypeUpgrade.AttackType)
         {
             labelType.GetComponent<UILocalize>().key = "atkType";
             labelType.GetComponent<UILocalize>().value = Localization.Get("atkType");

@@ -1,0 +1,9 @@
+// Scene: Game.
+using UnityEngine;
+
+public static class SceneGame
+{
+    public static void build()
+    {
+    }
+}

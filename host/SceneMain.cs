@@ -1,0 +1,9 @@
+// Scene: Main.
+using UnityEngine;
+
+public static class SceneMain
+{
+    public static void build()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Scene: Notice.
+using UnityEngine;
+
+public static class SceneNotice
+{
+    public static void build()
+    {
+    }
+}

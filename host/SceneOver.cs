@@ -1,0 +1,9 @@
+// Scene: Over.
+using UnityEngine;
+
+public static class SceneOver
+{
+    public static void build()
+    {
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty world with its own save folder and the host's scenes registered.
+/// </summary>
+public abstract class World : IDisposable
+{
+    protected readonly string strDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected World()
+    {
+        Player.reset(strDataPath);
+        UnityEngine.Random.InitState(7);
+        Scenes.register();
+    }
+
+    /// <summary>Runs host commands, one a line; returns what the last printed.</summary>
+    protected static string run(params string[] arrCommand)
+    {
+        string strOut = "";
+        foreach (string strCommand in arrCommand)
+        {
+            strOut = Commands.run(strCommand);
+        }
+        return strOut;
+    }
+
+    protected static T find<T>(string strName) where T : Component
+    {
+        return Commands.find(strName).GetComponent<T>();
+    }
+
+    public void Dispose()
+    {
+        Player.reset();
+        if (Directory.Exists(strDataPath))
+        {
+            Directory.Delete(strDataPath, true);
+        }
+    }
+}
