@@ -180,7 +180,7 @@ public static class Commands
             sb.Append(" [").Append(sprite.spriteName).Append(']');
         }
         UIButton button = go.GetComponent<UIButton>();
-        if (button != null && !button.isEnabled)
+        if (button != null && (!button.isEnabled || button.state == UIButtonColor.State.Disabled))
         {
             sb.Append(" (disabled)");
         }

@@ -213,7 +213,7 @@ namespace UnityEngine
 
         static bool isSerialized(FieldInfo field)
         {
-            if (field.IsStatic || field.IsInitOnly || field.IsNotSerialized)
+            if (field.IsStatic || field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false))
             {
                 return false;
             }

@@ -115,6 +115,12 @@ namespace UnityEngine
         /// <summary>Empties the world, the prefabs and the saved settings' cache (for tests).</summary>
         public static void reset(string strDataPath = null)
         {
+            // The old world reads as destroyed, so the game's cached singletons find the new one.
+            foreach (GameObject go in listObject)
+            {
+                go.bDestroyed = true;
+                go.listComponent.ForEach(c => c.bDestroyed = true);
+            }
             listObject.Clear();
             listBehaviour.Clear();
             listCoroutine.Clear();
