@@ -154,6 +154,7 @@ public static class Commands
         }
         else
         {
+            sb.Append("Scene ").Append(SceneManager.GetActiveScene().name).Append('\n');
             foreach (GameObject goRoot in Player.roots())
             {
                 show(goRoot, 0, sb);

@@ -2,7 +2,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class QuestMNG : MonoBehaviour {
-    public enum EventType { KillMonster, AttackItem, SpeedItem, CriItem, UtilItem, DefItem, BestWave, WatchAd }
+    public enum EventType
+    {
+        KillMonster,
+        AttackItem,
+        SpeedItem,
+        CriItem,
+        UtilItem,
+        DefItem,
+        BestWave,
+        WatchAd
+    }
     public List<Quest> listQuest;
     public bool bInit;
 

@@ -84,7 +84,7 @@ public class MainTests : World
     {
         Player.loadScene(0);
         Assert.True(data.bInit);
-        Assert.True(PlayerPrefs.HasKey("ProgramData"));
+        Assert.NotEqual("", PlayerPrefs.GetString("ProgramData"));
         Assert.True(data.soundOnOff);
         run("wait 0.8");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);

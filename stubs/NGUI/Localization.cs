@@ -58,7 +58,7 @@ public static class Localization
     }
 
     // Replaces the table with the given CSV text.
-    public static void Load(string csv)
+    static void Load(string csv)
     {
         List<List<string>> rows = ParseCsv(csv ?? "");
         mLanguages = new string[0];

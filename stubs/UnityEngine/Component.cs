@@ -123,44 +123,16 @@ namespace UnityEngine
             return Player.startCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.bDone = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            Player.stopCoroutines(this);
-        }
-
         public void Invoke(string strMethod, float fTime)
         {
             Player.invokeLater(this, strMethod, fTime);
-        }
-
-        public void CancelInvoke()
-        {
-            Player.cancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string strMethod)
-        {
-            Player.cancelInvoke(this, strMethod);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
     /// <summary>
     /// Translation-only hierarchy: position is the parent's position plus localPosition.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Vector3 vecLocalPosition;
         private Vector3 vecLocalScale = Vector3.one;
@@ -264,11 +236,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             Translate(new Vector3(x, y, z));
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(listChild).GetEnumerator();
         }
     }
 }

@@ -5,12 +5,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal List<Component> listComponent = new List<Component>();
@@ -180,7 +174,7 @@ namespace UnityEngine
         /// Calls the method of that name, public or private, on every component that has it.
         /// Returns whether any component received it.
         /// </summary>
-        public bool SendMessage(string strMethod, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
+        public bool SendMessage(string strMethod, object value = null)
         {
             bool bReceived = false;
             foreach (Component c in listComponent.ToArray())
@@ -197,11 +191,6 @@ namespace UnityEngine
                 }
             }
             return bReceived;
-        }
-
-        public void SendMessage(string strMethod, SendMessageOptions options)
-        {
-            SendMessage(strMethod, null, options);
         }
 
         /// <summary>

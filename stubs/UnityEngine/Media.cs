@@ -28,8 +28,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
         public bool loop;
-        public bool playOnAwake;
-        public float volume = 1f;
         private float fEnd = -1f;
         private bool bLoopPlaying;
 

@@ -79,14 +79,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!isNull(obj))
-            {
-                Player.destroyNow(obj);
-            }
-        }
-
         public static void DontDestroyOnLoad(Object obj)
         {
             if (isNull(obj))

@@ -390,11 +390,6 @@ namespace UnityEngine
             listInvoke.Add(new Invocation { owner = owner, strMethod = strMethod, fTime = fTime });
         }
 
-        internal static void cancelInvoke(MonoBehaviour owner, string strMethod)
-        {
-            listInvoke.RemoveAll(inv => inv.owner == owner && (strMethod == null || inv.strMethod == strMethod));
-        }
-
         internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Coroutine co = new Coroutine();
@@ -406,17 +401,6 @@ namespace UnityEngine
                 listCoroutine.Add(co);
             }
             return co;
-        }
-
-        internal static void stopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in listCoroutine)
-            {
-                if (co.owner == owner)
-                {
-                    co.bDone = true;
-                }
-            }
         }
 
         static void advance(Coroutine co, float fDelta)

@@ -124,11 +124,6 @@ namespace UnityEngine
             File.WriteAllText(strFile, sb.ToString());
         }
 
-        public static bool HasKey(string strKey)
-        {
-            return values.ContainsKey(strKey);
-        }
-
         public static void SetInt(string strKey, int nValue)
         {
             set(strKey, nValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -161,16 +156,6 @@ namespace UnityEngine
             return values.ContainsKey(strKey) ? values[strKey] : strDefault;
         }
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-            set("", "");
-            values.Remove("");
-        }
-
-        public static void Save()
-        {
-        }
     }
 
     public static class Debug
@@ -183,11 +168,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context = null)
         {
             Console.Error.WriteLine("Warning: " + message);
-        }
-
-        public static void LogError(object message)
-        {
-            Console.Error.WriteLine("Error: " + message);
         }
     }
 
