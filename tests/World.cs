@@ -14,6 +14,8 @@ public abstract class World : IDisposable
 
     protected World()
     {
+        // No time server unless a test starts one: the game's address points at a closed local port.
+        Environment.SetEnvironmentVariable("GAME_WWW_HOSTS", "time-server.example=127.0.0.1:9");
         Player.reset(strDataPath);
         UnityEngine.Random.InitState(7);
         Scenes.register();
