@@ -5,9 +5,6 @@ using UnityEngine;
 
 public static class SceneNotice
 {
-    /// <summary>Final items: one final count per final slot of the Game scene.</summary>
-    public const int nFinalItems = 8;
-
     public static void build()
     {
         ProgramDataMNG data = Build.add<ProgramDataMNG>("ProgramDataMNG");
@@ -15,7 +12,7 @@ public static class SceneNotice
         data.listRuneLevel = filled(12, 0);
         data.listGameStat = filled(21, 0.0);
         data.listItemFinal = filled<Item>(21, null);
-        data.listFinalCount = filled(nFinalItems, 0);
+        data.listFinalCount = filled(Assets.listFinalItem.Count, 0);
         data.listQuestProgrss = filled(8, 0);
         data.listQuestCount = filled(8, 0);
         data.listQuestSubmitBool = filled(8, false);

@@ -56,6 +56,7 @@ public class GameTests : GameWorld
         run("wait 1.5", "tap BtnStartGame", "wait 2");
         GameMNG game = GameMNG.getInstance();
         Assert.Contains("HelpPopup(Clone)", run("show Camera"));
+        Assert.Equal(0, GameMNG.fPlaySpeed);
         Assert.Equal("6s", text("LabelTimeLeft"));
         run("key escape", "wait 5.1");
         Assert.DoesNotContain("HelpPopup(Clone)", run("show Camera"));
@@ -422,6 +423,7 @@ public class GameTests : GameWorld
         GameMNG game = GameMNG.getInstance();
         string strItem = game.listPlace[0].getOrg().name;
         int nGold = game.nGold;
+        Assert.StartsWith("2!", PlayerPrefs.GetString("tempData"));
         run("quit");
         Assert.Equal("2!" + nGold + "!Normal!0!False", PlayerPrefs.GetString("tempData"));
 

@@ -39,6 +39,7 @@ public abstract class World : IDisposable
 
     public void Dispose()
     {
+        Assert.Equal(0, Player.nExceptions);
         Player.reset();
         if (Directory.Exists(strDataPath))
         {

@@ -25,6 +25,9 @@ namespace UnityEngine
         /// <summary>Set once Application.Quit has run: the host's loop ends.</summary>
         public static bool bQuit;
 
+        /// <summary>How many exceptions the game's code has thrown (logged, as Unity does) since the reset.</summary>
+        public static int nExceptions;
+
         class Invocation
         {
             public MonoBehaviour owner;
@@ -133,6 +136,7 @@ namespace UnityEngine
             nSuspend = 0;
             keyDown = KeyCode.None;
             bQuit = false;
+            nExceptions = 0;
             Time.reset();
             Application.strDataPath = strDataPath;
             PlayerPrefs.reload();
@@ -361,7 +365,9 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                // As the Unity player does: the error is logged and the frame goes on.
+                nExceptions++;
+                Debug.Log("Exception: " + e.InnerException);
                 return null;
             }
         }
