@@ -245,18 +245,15 @@ public static partial class Assets
     static void buildSkills()
     {
         championMNG = Build.prefab("ChampionMNG").AddComponent<ChampionMNG>();
-        BulletDart dart = Build.prefab("TeemoDart").AddComponent<BulletDart>();
-        dart.gameObject.AddComponent<AudioSource>();
-        dart.listRender = new List<GameObject> { Build.obj("Render", dart.gameObject) };
-        championMNG.goTeemoDart = dart.gameObject;
+        championMNG.goTeemoDart = skillBullet("TeemoDart");
         championMNG.goMushroom = Build.prefab("Mushroom");
         championMNG.goMushroom.AddComponent<MushroomTeemo>();
         championMNG.goMushroom.AddComponent<Animator>();
 
-        championMNG.goEzrealSkillBullet = bullet("EzrealSkillBullet", Bullet.Type.Normal);
+        championMNG.goEzrealSkillBullet = skillBullet("EzrealSkillBullet");
         championMNG.goEzrealSkillUlt = spin<SkillSpinAttack>("EzrealSpin");
 
-        championMNG.goHeimerdingerMissile = bullet("HeimerdingerMissile", Bullet.Type.Normal);
+        championMNG.goHeimerdingerMissile = skillBullet("HeimerdingerMissile");
         SkillDingerTurret turret = Build.prefab("HeimerdingerTurret").AddComponent<SkillDingerTurret>();
         turret.gameObject.AddComponent<Animator>().fStateLength = 0.5f;
         turret.goBulletNormal = bullet("TurretBullet", Bullet.Type.AdditionalDamage);
@@ -268,6 +265,18 @@ public static partial class Assets
         championMNG.prefabKogmawSkill2 = Build.prefab("KogmawStrike");
         championMNG.prefabKogmawSkill2.AddComponent<SkillKogmaw2>();
         championMNG.prefabKogmawSkill2.AddComponent<AudioSourceDestoryer>().fUpdate = 2f;
+    }
+
+    /// <summary>
+    /// A skill shot: it hits once with the damage and penetrate its skill gives it (a dot only
+    /// when fDot is set), hides and lingers while its hit sound plays.
+    /// </summary>
+    static GameObject skillBullet(string strName)
+    {
+        BulletDart dart = Build.prefab(strName).AddComponent<BulletDart>();
+        dart.gameObject.AddComponent<AudioSource>();
+        dart.listRender = new List<GameObject> { Build.obj("Render", dart.gameObject) };
+        return dart.gameObject;
     }
 
     static GameObject spin<T>(string strName) where T : SkillSpinAttack

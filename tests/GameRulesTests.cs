@@ -64,6 +64,18 @@ public class GameRulesTests : GameWorld
         Assert.Equal(17, game.nGold);
     }
 
+    [Theory]
+    [InlineData(1, 1, 200f)]
+    [InlineData(2, 5, 60f)]
+    public void SkillShotsHitForTheirShareOfAttackLessDefence(int nChamp, int nShots, float fRate)
+    {
+        GameMNG game = start(nChamp);
+        Monster monster = firstMonster(game);
+        monster.fDefence = 50;
+        run("tap BtnSkill0", "wait 3");
+        Assert.Equal(nShots * game.mChampion.nAttack * fRate / 100 * 0.5, monster.fHPMax - monster.fHP, 3);
+    }
+
     [Fact]
     public void ChampionHitsAreCutByDefenceDodgedByNoDamageAndReflectedOnce()
     {
