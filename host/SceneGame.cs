@@ -190,7 +190,7 @@ public static class SceneGame
         pnl.pnlAdGift = Build.add<PnlAdGift>("PnlAdGift", goUI, false);
         pnl.pnlAdGift.labelRandomValue = Build.label("LabelRandomValue", pnl.pnlAdGift.gameObject);
         Build.button("BtnWatchAd", pnl.pnlAdGift.gameObject, pnl.pnlAdGift, "watchAd");
-        Build.button("BtnClose", pnl.pnlAdGift.gameObject, pnl.pnlAdGift, "closePnl");
+        Build.button("BtnClose", pnl.pnlAdGift.gameObject, pnl, "closePnl", pnl.pnlAdGift.gameObject);
 
         pnl.btnSideDic = side("BtnSideDic", goUI, pnl, pnl.pnlItemDic.gameObject);
         pnl.btnSideChamp = side("BtnSideChamp", goUI, pnl, pnl.pnlChampionInfo.gameObject);

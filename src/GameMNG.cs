@@ -109,7 +109,7 @@ public class GameMNG : MonoBehaviour
             GameMNG.fPlaySpeed = 0;
             nWave = ProgramDataMNG.getInstance().nLevelContinue + 1;
             nGold = ProgramDataMNG.getInstance().nGoldContinue;
-            WaveData mw = DataMNG.getInstance().getWave(nWave);
+            WaveData mw = DataMNG.getInstance().getWave(nWave - 2);
             setLabelEnemyInfo(mw);
             goPnlContinue.SetActive(true);
         }

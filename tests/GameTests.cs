@@ -334,7 +334,11 @@ public class GameTests : GameWorld
         run("wait 5.1", "tap RpBox(Clone)");
         Assert.Equal("PnlAdGift\n  LabelRandomValue \"2 ~ 8\"\n  BtnWatchAd [Btn_Basic_Default]\n  BtnClose [Btn_Basic_Default]", run("show PnlAdGift"));
         Assert.Equal(0, GameMNG.fPlaySpeed);
-        run("tap PnlAdGift/BtnWatchAd");
+        int nMonster = game.listMonster.Count;
+        run("tap PnlAdGift/BtnClose", "wait 1");
+        Assert.Equal(1, GameMNG.fPlaySpeed);
+        Assert.True(game.listMonster.Count > nMonster);
+        run("tap RpBox(Clone)", "tap PnlAdGift/BtnWatchAd");
         Assert.InRange(game.nRp, 2, 8);
         Assert.Equal(game.nRp.ToString(), text("LabelGetGemValue"));
         Assert.Equal("no active object RpBox(Clone)", run("show RpBox(Clone)"));
@@ -458,8 +462,10 @@ public class GameTests : GameWorld
         Assert.True(game.nGold > 15);
         Assert.Contains("BtnContinueGame", run("show PnlContinueGame"));
         Assert.Equal(0, GameMNG.fPlaySpeed);
+        string strInfo = text("LabelEnemyInfo");
         run("key escape", "tap BtnContinueGame", "wait 10.1");
         Assert.Equal("Wave 16/300", text("LabelWave"));
+        Assert.Equal(strInfo, text("LabelEnemyInfo"));
         Assert.False(game.bContinue);
     }
 
