@@ -224,7 +224,7 @@ public static partial class Assets
         prefabMissionInfo = popup(popupMission.gameObject, 0);
 
         PopupRpGold popupGold = Build.prefab("PopupRpGold").AddComponent<PopupRpGold>();
-        popupGold.mLocalize = Build.localized("LabelRpGold", popupGold.gameObject, "rpGold");
+        popupGold.mLocalize = Build.localized("LabelRpGold", popupGold.gameObject, "rpGold").GetComponent<UILocalize>();
         popupGold.labelReward = Build.label("LabelReward", popupGold.gameObject);
         prefabPopupRpGold = popup(popupGold.gameObject, 1);
 

@@ -34,11 +34,11 @@ public static class Build
     }
 
     /// <summary>A label whose text is the localized key.</summary>
-    public static UILocalize localized(string strName, GameObject goParent, string strKey)
+    public static UILabel localized(string strName, GameObject goParent, string strKey)
     {
-        UILocalize localize = label(strName, goParent, Localization.Get(strKey)).gameObject.AddComponent<UILocalize>();
-        localize.key = strKey;
-        return localize;
+        UILabel label = Build.label(strName, goParent, Localization.Get(strKey));
+        label.gameObject.AddComponent<UILocalize>().key = strKey;
+        return label;
     }
 
     public static UISprite sprite(string strName, GameObject goParent, string strSprite = "")

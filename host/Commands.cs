@@ -32,8 +32,8 @@ public static class Commands
                     find(arrWord[1]).SendMessage(arrWord[2], argument(arrWord, 3));
                     Player.frame(fFrame);
                     return "";
-                case "key":
-                    Player.pressKey(arrWord[1] == "escape" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), arrWord[1], true));
+                case "key" when arrWord[1] == "escape":
+                    Player.pressKey(KeyCode.Escape);
                     Player.frame(fFrame);
                     return "";
                 case "wait":

@@ -202,7 +202,7 @@ public static class SceneGame
         pnl.listLabelDeathBy = new List<UILabel>();
         foreach (string strReason in new string[] { "Count", "Hp", "Time" })
         {
-            pnl.listLabelDeathBy.Add(localized("LabelDeathBy" + strReason, pnl.goContinue, "deathBy" + strReason));
+            pnl.listLabelDeathBy.Add(Build.localized("LabelDeathBy" + strReason, pnl.goContinue, "deathBy" + strReason));
         }
         tap<BtnContinue>("BtnContinueAd", pnl.goContinue).mType = BtnContinue.Type.Ad;
         pnl.btnContinue = tap<BtnContinue>("BtnContinueGem", pnl.goContinue);
@@ -238,9 +238,9 @@ public static class SceneGame
         PnlItemInfo info = Build.add<PnlItemInfo>("PnlItemInfo", goUI, false);
         GameObject go = info.gameObject;
         info.spriteItem = Build.sprite("SpriteItem", go);
-        info.labelName = localized("LabelName", go, "");
-        info.labelTier = localized("LabelTier", go, "");
-        info.labelType = localized("LabelType", go, "");
+        info.labelName = Build.localized("LabelName", go, "");
+        info.labelTier = Build.localized("LabelTier", go, "");
+        info.labelType = Build.localized("LabelType", go, "");
         info.labelAttack = row(go, "Attack", out info.goAttack);
         info.labelAttackSpeed = row(go, "AttackSpeed", out info.goAttackSpeed);
         info.labelDefence = row(go, "Defence", out info.goDefence);
@@ -298,7 +298,7 @@ public static class SceneGame
     {
         PnlChampionInfo info = Build.add<PnlChampionInfo>("PnlChampionInfo", goUI, false);
         GameObject go = info.gameObject;
-        info.labelChampName = localized("LabelChampName", go, "");
+        info.labelChampName = Build.localized("LabelChampName", go, "");
         info.labelAttack = Build.label("LabelAttack", go);
         info.labelAttackSpeed = Build.label("LabelAttackSpeed", go);
         info.labelDefence = Build.label("LabelDefence", go);
@@ -321,23 +321,7 @@ public static class SceneGame
         info.labelCriticalMpRegen = Build.label("LabelCriticalMpRegen", go);
         info.labelDotDamage = Build.label("LabelDotDamage", go);
 
-        SkillDescription description = Build.add<SkillDescription>("SkillDescription", go, false);
-        description.listLabel = new List<UILabel>
-        {
-            localized("LabelSkillName", description.gameObject, ""),
-            Build.label("LabelSkillMp", description.gameObject),
-            Build.label("LabelSkillCooltime", description.gameObject),
-            localized("LabelSkillDesc", description.gameObject, ""),
-        };
-        info.listSkill = new List<BtnSkillUI>();
-        for (int i = 0; i < 2; i++)
-        {
-            BtnSkillUI skill = tap<BtnSkillUI>("BtnSkillUI" + i, go, "");
-            skill.description = description;
-            skill.mSprite = skill.GetComponent<UISprite>();
-            skill.nPosition = i;
-            info.listSkill.Add(skill);
-        }
+        info.listSkill = SceneMain.skillButtons(go);
         Build.button("BtnClose", go, pnl, "closePnl", go);
         return info;
     }
@@ -397,7 +381,7 @@ public static class SceneGame
         mission.mType = mType;
         mission.nCount = nCount;
         mission.listItemClear = new List<string>(arrItem).ConvertAll(Assets.item);
-        localized("LabelName", mission.gameObject, strKey);
+        Build.localized("LabelName", mission.gameObject, strKey);
         Build.label("LabelReward", mission.gameObject, "RP " + nReward);
         UISprite spriteClear = Build.sprite("Clear", mission.gameObject, "Img_Clear");
         spriteClear.color = new Color(1f, 1f, 1f, 0.3f);
@@ -463,12 +447,5 @@ public static class SceneGame
         target.gameObject.AddComponent<UISprite>().spriteName = strSprite;
         target.gameObject.AddComponent<UIButton>();
         return target;
-    }
-
-    static UILabel localized(string strName, GameObject goParent, string strKey)
-    {
-        UILabel label = Build.label(strName, goParent, strKey.Length > 0 ? Localization.Get(strKey) : "");
-        label.gameObject.AddComponent<UILocalize>().key = strKey;
-        return label;
     }
 }

@@ -91,7 +91,7 @@ public static class SceneMain
             Build.sprite("ChampSprite", goCell, champ.name);
             pnl.listChampSelect.Add(goCell);
         }
-        pnl.champName = Build.localized("LabelChampName", go, "teemo").GetComponent<UILabel>();
+        pnl.champName = Build.localized("LabelChampName", go, "teemo");
         pnl.labelGemHave = Build.label("LabelGemHave", go);
 
         BtnChampBuy buy = tapButton<BtnChampBuy>("BtnChampBuy", go);
@@ -130,23 +130,7 @@ public static class SceneMain
         info.labelNoDamage = Build.label("LabelNoDamage", goPnlInfo);
         info.labelCriticalMpRegen = Build.label("LabelCriticalMpRegen", goPnlInfo);
 
-        SkillDescription description = Build.add<SkillDescription>("SkillDescription", goPnlInfo, false);
-        description.listLabel = new List<UILabel>
-        {
-            Build.localized("LabelName", description.gameObject, "").GetComponent<UILabel>(),
-            Build.label("LabelMp", description.gameObject),
-            Build.label("LabelCooltime", description.gameObject),
-            Build.localized("LabelDesc", description.gameObject, "").GetComponent<UILabel>(),
-        };
-        info.listSkill = new List<BtnSkillUI>();
-        for (int i = 0; i < 2; i++)
-        {
-            BtnSkillUI skill = tapButton<BtnSkillUI>("BtnSkill" + i, goPnlInfo);
-            skill.description = description;
-            skill.mSprite = skill.GetComponent<UISprite>();
-            skill.nPosition = i;
-            info.listSkill.Add(skill);
-        }
+        info.listSkill = skillButtons(goPnlInfo);
         button("BtnClose", goPnlInfo, info, "closePnl");
         button("BtnClose", go, go.GetComponent<PnlMain>(), "closePanel");
         return pnl;
@@ -170,11 +154,11 @@ public static class SceneMain
             {
                 quest.listClear = new List<int> { 100, 500, 2000, 10000 };
             }
-            else if (i == (int)QuestMNG.EventType.BestWave)
+            else if (i == 6)
             {
                 quest.listClear = new List<int> { 10, 30, 50, 100 };
             }
-            else if (i == (int)QuestMNG.EventType.WatchAd)
+            else if (i == 7)
             {
                 quest.listClear = new List<int> { 1, 5, 20, 50 };
             }
@@ -185,7 +169,7 @@ public static class SceneMain
             quest.listDiamond = new List<int> { 20, 50, 100, 300 };
             Build.label("LabelName", quest.gameObject, arrQuest[i]);
             quest.labelCount = Build.label("LabelCount", quest.gameObject);
-            quest.labelReward = Build.localized("LabelReward", quest.gameObject, "").GetComponent<UILabel>();
+            quest.labelReward = Build.localized("LabelReward", quest.gameObject, "");
             quest.mBtn = button("BtnGetGem", quest.gameObject, quest, "getGem");
             questMNG.listQuest.Add(quest);
         }
@@ -238,7 +222,7 @@ public static class SceneMain
     {
         GameObject go = Build.panel("PnlUpgradeAd", goParent);
         spriteRune = Build.sprite("SpriteRune", go);
-        localizeRune = Build.localized("LabelRune", go, "");
+        localizeRune = Build.localized("LabelRune", go, "").GetComponent<UILocalize>();
         closeButton(go);
         return go;
     }
@@ -314,8 +298,31 @@ public static class SceneMain
         return app;
     }
 
+    /// <summary>The skill description with the two skill buttons that open it; returns the buttons.</summary>
+    public static List<BtnSkillUI> skillButtons(GameObject goParent)
+    {
+        SkillDescription description = Build.add<SkillDescription>("SkillDescription", goParent, false);
+        description.listLabel = new List<UILabel>
+        {
+            Build.localized("LabelSkillName", description.gameObject, ""),
+            Build.label("LabelSkillMp", description.gameObject),
+            Build.label("LabelSkillCooltime", description.gameObject),
+            Build.localized("LabelSkillDesc", description.gameObject, ""),
+        };
+        List<BtnSkillUI> listSkill = new List<BtnSkillUI>();
+        for (int i = 0; i < 2; i++)
+        {
+            BtnSkillUI skill = tapButton<BtnSkillUI>("BtnSkillUI" + i, goParent);
+            skill.description = description;
+            skill.mSprite = skill.GetComponent<UISprite>();
+            skill.nPosition = i;
+            listSkill.Add(skill);
+        }
+        return listSkill;
+    }
+
     /// <summary>A side button opening a lobby panel, with its notice icon; returns the icon.</summary>
-    static GameObject sideButton(string strName, GameObject goParent, GameObject goPanel, string strIcon)
+    public static GameObject sideButton(string strName, GameObject goParent, GameObject goPanel, string strIcon)
     {
         BtnPanelOpen open = tapButton<BtnPanelOpen>(strName, goParent);
         open.mPanel = goPanel.GetComponent<PnlMain>();
@@ -343,7 +350,7 @@ public static class SceneMain
         return btn;
     }
 
-    static T button<T>(string strName, GameObject goParent, string strMethod) where T : MonoBehaviour
+    public static T button<T>(string strName, GameObject goParent, string strMethod) where T : MonoBehaviour
     {
         T handler = Build.button<T>(strName, goParent, strMethod);
         handler.gameObject.AddComponent<ButtonSound>();

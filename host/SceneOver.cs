@@ -25,7 +25,7 @@ public static class SceneOver
 
         over.labelFinalWave = Build.label("LabelFinalWave", goCamera);
         over.labelGemGet = Build.label("LabelGemGet", goCamera);
-        over.labelChampName = Build.localized("LabelChampName", goCamera, "").GetComponent<UILabel>();
+        over.labelChampName = Build.localized("LabelChampName", goCamera, "");
         over.listChampImage = new List<GameObject>();
         foreach (Champion champ in Assets.listChampion)
         {
@@ -38,20 +38,20 @@ public static class SceneOver
         over.goPnlChamp = SceneMain.champPanel(goCamera, false, out goPnlInfo).gameObject;
         over.goPnlQuest = SceneMain.questPanel(goCamera);
         over.goPnlUpgrade = SceneMain.runePanel(goCamera, over.goPnlNoUpgrade);
-        over.goIconChampion = sideButton("BtnChamp", goCamera, over.goPnlChamp, "IconChampion");
-        over.goIconQuest = sideButton("BtnQuest", goCamera, over.goPnlQuest, "IconQuest");
-        over.goIconUpgrade = sideButton("BtnRune", goCamera, over.goPnlUpgrade, "IconUpgrade");
+        over.goIconChampion = SceneMain.sideButton("BtnChamp", goCamera, over.goPnlChamp, "IconChampion");
+        over.goIconQuest = SceneMain.sideButton("BtnQuest", goCamera, over.goPnlQuest, "IconQuest");
+        over.goIconUpgrade = SceneMain.sideButton("BtnRune", goCamera, over.goPnlUpgrade, "IconUpgrade");
         over.goPnlGetGem = SceneMain.popupGetGem(goCamera, out over.labelGetGemValue);
         over.goPnlUpgradeAd = SceneMain.popupUpgradeAd(goCamera, out over.spriteRuneUpgrade, out over.localizeRuneUpgrade);
 
         over.goReview = Build.panel("PnlReview", goCamera);
         Build.label("LabelReview", over.goReview, "Enjoying the game? Rate it!");
-        button<BtnLink>("BtnRate", over.goReview, "Rate");
+        SceneMain.button<BtnLink>("BtnRate", over.goReview, "Rate");
         Build.tappable<BtnClosePnl>("BtnClose", over.goReview).goPnl = over.goReview;
 
-        button<BtnSceneChange>("BtnMain", goCamera, "click").scene = BtnSceneChange.BtnScene.Main;
-        button<BtnSceneChange>("BtnGame", goCamera, "click").scene = BtnSceneChange.BtnScene.Game;
-        button<Share>("BtnShare", goCamera, "ButtonShare");
+        SceneMain.button<BtnSceneChange>("BtnMain", goCamera, "click").scene = BtnSceneChange.BtnScene.Main;
+        SceneMain.button<BtnSceneChange>("BtnGame", goCamera, "click").scene = BtnSceneChange.BtnScene.Game;
+        SceneMain.button<Share>("BtnShare", goCamera, "ButtonShare");
     }
 
     /// <summary>The 21 stat labels with their format flags.</summary>
@@ -97,22 +97,5 @@ public static class SceneOver
             sprite.atlas = atlasItem;
             over.listItemSlotSprite.Add(sprite);
         }
-    }
-
-    /// <summary>A side button opening a panel, with its notice icon; returns the icon.</summary>
-    static GameObject sideButton(string strName, GameObject goParent, GameObject goPanel, string strIcon)
-    {
-        BtnPanelOpen open = Build.tappable<BtnPanelOpen>(strName, goParent);
-        open.gameObject.AddComponent<UISprite>().spriteName = "Btn_Basic_Default";
-        open.gameObject.AddComponent<ButtonSound>();
-        open.mPanel = goPanel.GetComponent<PnlMain>();
-        return Build.sprite(strIcon, open.gameObject, "Icon_Notice").gameObject;
-    }
-
-    static T button<T>(string strName, GameObject goParent, string strMethod) where T : MonoBehaviour
-    {
-        T handler = Build.button<T>(strName, goParent, strMethod);
-        handler.gameObject.AddComponent<ButtonSound>();
-        return handler;
     }
 }

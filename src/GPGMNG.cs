@@ -10,9 +10,9 @@ public class GPGMNG : MonoBehaviour
     private static GPGMNG instance = null;
     public bool isSaving;
 
-    const string strLeaderBoard = "leaderboard_final_wave";
-    static readonly int[] arrWaveAchieve = { 10, 50, 100, 200, 300 };
-    static readonly int[] arrAdAchieve = { 1, 10, 50, 100 };
+    public string strLeaderBoard = "leaderboard_final_wave";
+    public int[] arrWaveAchieve = { 10, 50, 100, 200, 300 };
+    public int[] arrAdAchieve = { 1, 10, 50, 100 };
 
     public static GPGMNG Instance()
     {
@@ -46,7 +46,12 @@ public class GPGMNG : MonoBehaviour
         {
             return;
         }
-        PlayGamesService.SignIn(bSuccess => Debug.Log("login : " + bSuccess));
+        PlayGamesService.SignIn(onSignIn);
+    }
+
+    void onSignIn(bool bSuccess)
+    {
+        Debug.Log("login : " + bSuccess);
     }
 
     /// <summary>
@@ -55,10 +60,7 @@ public class GPGMNG : MonoBehaviour
     /// </summary>
     public void ShowSelectUI()
     {
-        if (MainSceneMNG.getInstance() != null)
-        {
-            MainSceneMNG.getInstance().cloudProcessStart();
-        }
+        MainSceneMNG.getInstance().cloudProcessStart();
         PlayGamesService.ShowSavedGameSelect(onSavedGameSelected);
     }
 
@@ -74,10 +76,7 @@ public class GPGMNG : MonoBehaviour
             return;
         }
 
-        if (MainSceneMNG.getInstance() != null)
-        {
-            MainSceneMNG.getInstance().cloudProcessDone();
-        }
+        MainSceneMNG.getInstance().cloudProcessDone();
     }
 
     public void showLeaderBoard()

@@ -4,14 +4,7 @@ using UnityEngine;
 public class QuestMNG : MonoBehaviour {
     public enum EventType
     {
-        KillMonster,
-        AttackItem,
-        SpeedItem,
-        CriItem,
-        UtilItem,
-        DefItem,
-        BestWave,
-        WatchAd
+        KillMonster
     }
     public List<Quest> listQuest;
     public bool bInit;

@@ -90,7 +90,7 @@ public class WaveData
 	/// <summary>
 	/// Spawns one monster of this wave. The type's rates are applied to a copy the same way
 	/// GameMNG.setLabelEnemyInfo shows them, so the monster gets the stats the player was shown.
-	/// A boss uses prefab 5, as the save loader does; other waves use the prefab of their type.
+	/// Each wave uses the prefab of its type, so a boss uses prefab 5, as the save loader does.
 	/// </summary>
 	public Monster makeMonster()
 	{
@@ -119,10 +119,6 @@ public class WaveData
 		}
 
 		int nType = (int)mType;
-		if (bBoss)
-		{
-			nType = 5;
-		}
 
 		GameObject go = (GameObject)GameObject.Instantiate(ResourceMNG.getInstance().listPrefabMinion[nType]);
 		Monster mon = go.GetComponent<Monster>();

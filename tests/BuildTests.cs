@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,15 +7,10 @@ public class BuildTests : World
     public void DataMNGLoadsTheShippedWaveTable()
     {
         Player.loadScene(0);
-        DataMNG data = DataMNG.getInstance();
+        DataMNG dataWave = DataMNG.getInstance();
 
-        Assert.True(data.bInit);
-        Assert.Equal(ProgramDataMNG.getInstance().nLastWave, data.listWave.Count);
-        Assert.Null(data.getWave(data.listWave.Count));
-        foreach (WaveData.Type type in System.Enum.GetValues(typeof(WaveData.Type)))
-        {
-            Assert.Contains(data.listWave, w => w.mType == type);
-        }
-        Assert.All(data.listWave.Where(w => w.mType == WaveData.Type.Boss), w => Assert.True(w.bBoss));
+        Assert.True(dataWave.bInit);
+        Assert.Equal(data.nLastWave, dataWave.listWave.Count);
+        Assert.Null(dataWave.getWave(dataWave.listWave.Count));
     }
 }

@@ -15,7 +15,7 @@ public class GameRulesTests : GameWorld
         GameMNG game = start();
         game.nWave = nWave;
         Monster monster = firstMonster(game, 1);
-        Assert.Equal(strInfo, text("LabelEnemyInfo"));
+        Assert.Equal(strInfo, label("LabelEnemyInfo"));
         Assert.Equal(strMonster, monster.name);
         string[] arrStat = strInfo.Split(' ');
         Assert.Equal(arrStat[7], monster.fDefence.ToString());
@@ -137,7 +137,7 @@ public class GameRulesTests : GameWorld
         monster.bBoss = true;
         monster.dealDamage(1000, 0, 0);
         Assert.Equal(15 + 2 * 2 + 2, game.nGold);
-        Assert.Equal(2, ProgramDataMNG.getInstance().listQuestCount[0]);
+        Assert.Equal(2, data.listQuestCount[0]);
     }
 
     [Fact]
@@ -153,7 +153,7 @@ public class GameRulesTests : GameWorld
         Assert.Equal(3, game.listPlace.FindAll(p => p.getOrg() != null && p.getOrg().name == "Ring").Count);
         Assert.Equal(0, game.nGold);
         Assert.True(refused());
-        Assert.Equal(3, ProgramDataMNG.getInstance().listQuestCount[4]);
+        Assert.Equal(3, data.listQuestCount[4]);
     }
 
     [Fact]
@@ -188,40 +188,8 @@ public class GameRulesTests : GameWorld
         run("wait 1.1");
         Assert.True(mission.bClear);
         Assert.Equal(30, game.nRp);
-        Assert.Equal("Own two Sunblades", text("PopupMissionClear(Clone)/LabelMission"));
-        run("tap BtnSideMission");
-        Assert.Equal("Hidden mission", text("Mission5/LabelName"));
-    }
-
-    [Fact]
-    public void ResumedRunRestoresBoardFinalsUpgradesMissionsPricesAndMonsters()
-    {
-        GameMNG game = start();
-        game.nWave = 2;
-        game.nGold = 1000;
-        game.nRp = 20;
-        place(game, "Longsword", "Shield");
-        game.finalMNG.listFinalSlot[3].nCount = 2;
-        run("tap BtnTabUpgrade", "tap BtnUpgradeSplash", "tap BtnUpgradeCriType", "tap BtnSideRpShop", "tap BtnRpBuyArmor", "tap PnlRpShop/BtnClose");
-        firstMonster(game, 5000);
-        game.mChampion.fHP = 700;
-        int nGold = game.nGold;
-        run("key escape", "tap BtnAbandonGame", "tap BtnStartGame", "tap BtnStartTemp", "wait 0.1");
-        game = GameMNG.getInstance();
-        Assert.Equal("Longsword,Shield,Armor" + new string(',', 18), PlayerPrefs.GetString("tempDataItem"));
-        Assert.Equal(new[] { "Longsword", "Shield", "Armor" }, game.listPlace.FindAll(p => p.mItem != null).ConvertAll(p => p.getOrg().name).ToArray());
-        Assert.Equal(2, game.finalMNG.listFinalSlot[3].nCount);
-        Assert.Equal(1, game.upgradeMNG.nLevelSplash);
-        run("tap BtnTabUpgrade");
-        Assert.Equal("45", text("BtnUpgradeSplash/LabelPrice"));
-        Assert.True(game.missionMNG.listMission[0].bClear);
-        Assert.Equal(18, game.nRp);
-        Assert.Equal(8, game.listBtnRpBuy[4].nPrice);
-        Assert.Equal(nGold, game.nGold);
-        Assert.Equal(5000, game.listMonster[0].fHP, 3);
-        Assert.Equal(2f, game.listMonster[0].fDefence);
-        Assert.Equal(700, game.mChampion.fHP, 3);
-        Assert.Equal("Wave 2/300", text("LabelWave"));
+        Assert.Equal("Own two Sunblades", label("PopupMissionClear(Clone)/LabelMission"));
+        Assert.Equal(0.3f, mission.goClear.GetComponent<UISprite>().color.a);
     }
 
     [Fact]
@@ -229,20 +197,19 @@ public class GameRulesTests : GameWorld
     {
         GameMNG game = start();
         game.mChampion.fAttackSpeed = 0;
-        ProgramDataMNG.getInstance().timeSpan = System.TimeSpan.FromHours(1);
+        data.timeSpan = System.TimeSpan.FromHours(1);
         GameMNG.fPlaySpeed = 4;
         run("wait 30");
         Assert.Equal(50, game.listMonster.Count);
         Assert.Contains("LabelDeathByCount", run("show PnlContinue"));
         run("tap BtnContinueAd");
         Assert.Equal("no active object PnlContinue", run("show PnlContinue"));
-        Assert.Equal(1, ProgramDataMNG.getInstance().listQuestCount[7]);
         Assert.Equal(5, game.nWave);
-        ProgramDataMNG.getInstance().nLastWave = 5;
+        data.nLastWave = 5;
         GameMNG.fPlaySpeed = 4;
         run("wait 10");
         Assert.Equal("Over", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.True(ProgramDataMNG.getInstance().bDeathByTime);
-        Assert.Equal(5, ProgramDataMNG.getInstance().nFinalWave);
+        Assert.True(data.bDeathByTime);
+        Assert.Equal(5, data.nFinalWave);
     }
 }

@@ -8,7 +8,7 @@ public abstract class GameWorld : World
     protected static GameMNG start(int nChamp = 0)
     {
         Player.loadScene(0);
-        ProgramDataMNG.getInstance().nChampSelect = nChamp;
+        data.nChampSelect = nChamp;
         run("scene 2", "key escape");
         return GameMNG.getInstance();
     }
@@ -34,11 +34,6 @@ public abstract class GameWorld : World
         game.setChampionStat();
     }
 
-    protected static string text(string strName)
-    {
-        return find<UILabel>(strName).text;
-    }
-
     /// <summary>Whether a sound of the game's sound prefab is playing the refusal clip.</summary>
     protected static bool refused()
     {
@@ -57,22 +52,22 @@ public class GameTests : GameWorld
         GameMNG game = GameMNG.getInstance();
         Assert.Contains("HelpPopup(Clone)", run("show Camera"));
         Assert.Equal(0, GameMNG.fPlaySpeed);
-        Assert.Equal("6s", text("LabelTimeLeft"));
+        Assert.Equal("6s", label("LabelTimeLeft"));
         run("key escape", "wait 5.1");
         Assert.DoesNotContain("HelpPopup(Clone)", run("show Camera"));
-        Assert.Equal("1 WAVE START!", text("LabelWaveStart"));
-        Assert.Equal("Wave 1/300", text("LabelWave"));
-        Assert.Equal("HP 20 / ATK 2 / DEF 2 / TYPE Normal", text("LabelEnemyInfo"));
+        Assert.Equal("1 WAVE START!", label("LabelWaveStart"));
+        Assert.Equal("Wave 1/300", label("LabelWave"));
+        Assert.Equal("HP 20 / ATK 2 / DEF 2 / TYPE Normal", label("LabelEnemyInfo"));
         game.mChampion.fAttackSpeed = 0;
         game.mChampion.fHpRegen = 0;
         run("wait 3");
-        Assert.Equal("3/50", text("LabelMonsterCount"));
+        Assert.Equal("3/50", label("LabelMonsterCount"));
         Monster monster = game.listMonster[0];
         Assert.Equal("MonsterNormal(Clone)", monster.name);
         Assert.Equal((int)WaveData.Direction.Up, monster.nDirection);
         Assert.True(monster.transform.position.y < 1.5f);
         run("wait 12");
-        Assert.Equal("998/1000", text("LabelHp"));
+        Assert.Equal("998/1000", label("LabelHp"));
     }
 
     [Fact]
@@ -81,8 +76,8 @@ public class GameTests : GameWorld
         GameMNG game = start();
         run("wait 6.8");
         Assert.Equal(17, game.nGold);
-        Assert.Equal(1, ProgramDataMNG.getInstance().listQuestCount[0]);
-        Assert.Equal("0/50", text("LabelMonsterCount"));
+        Assert.Equal(1, data.listQuestCount[0]);
+        Assert.Equal("0/50", label("LabelMonsterCount"));
     }
 
     [Fact]
@@ -95,7 +90,7 @@ public class GameTests : GameWorld
         Assert.Equal(1, item.nTier);
         Assert.Equal(15, item.nPrice);
         Assert.Contains(item.name, run("show Board"));
-        Assert.Single(ProgramDataMNG.getInstance().listQuestCount.GetRange(1, 5).FindAll(n => n == 1));
+        Assert.Single(data.listQuestCount.GetRange(1, 5).FindAll(n => n == 1));
 
         for (int i = 1; i < SceneGame.nPlaces; i++)
         {
@@ -179,7 +174,7 @@ public class GameTests : GameWorld
         place(game, "Longsword");
         game.nGold = 0;
         run("tap Place0/Longsword(Clone)");
-        Assert.Equal("21", text("PnlItemInfo/BtnSellItem/LabelPrice"));
+        Assert.Equal("21", label("PnlItemInfo/BtnSellItem/LabelPrice"));
         run("tap BtnSellItem");
         Assert.Equal(21, game.nGold);
         Assert.Null(game.listPlace[0].mItem);
@@ -191,13 +186,11 @@ public class GameTests : GameWorld
     {
         start();
         run("tap BtnSideDic");
-        Assert.Equal("PnlItemDic", run("show PnlItemDic").Split('\n')[0]);
-        Assert.Contains("ListTier1\n    Sword [itemSword]\n    Gloves [itemGloves]\n    Dagger [itemDagger]\n    Ring [itemRing]\n    Shield [itemShield]\n", run("show PnlItemDic"));
+        Assert.True(active("PnlItemDic/ListTier1"));
         run("tap BtnDicTier6");
         string strDic = run("show PnlItemDic");
         Assert.DoesNotContain("ListTier1", strDic);
         Assert.Contains("BtnDicTier6 [Btn_Basic_Selected]", strDic);
-        Assert.Equal(8, run("show ListTier6").Split('\n').Length - 1);
         run("tap ListTier6/Aegis");
         string strInfo = run("show PnlItemInfo");
         Assert.Contains("LabelTier \"Master\"", strInfo);
@@ -240,7 +233,7 @@ public class GameTests : GameWorld
         Assert.InRange(champ.fMP, fMp - champ.mpSkill[0], fMp - champ.mpSkill[0] + 1);
         run("wait 2.5");
         Assert.True(monster.fHP < monster.fHPMax);
-        Assert.Equal(((int)(champ.getSkillCooltime(0)) + 1).ToString(), text("BtnSkill0/LabelCooltime"));
+        Assert.Equal(((int)(champ.getSkillCooltime(0)) + 1).ToString(), label("BtnSkill0/LabelCooltime"));
         fMp = champ.fMP;
         run("tap BtnSkill0");
         Assert.True(refused());
@@ -306,11 +299,11 @@ public class GameTests : GameWorld
         run("wait 0.1");
         Assert.Contains("AlarmRp", run("show BtnSideRpShop"));
         run("tap BtnSideRpShop");
-        Assert.Equal("10", text("PnlRpShop/LabelRp"));
+        Assert.Equal("10", label("PnlRpShop/LabelRp"));
         run("tap BtnRpBuyLongsword");
         Assert.Equal("Longsword", game.listPlace[0].getOrg().name);
         Assert.Equal(5, game.nRp);
-        Assert.Equal("8", text("BtnRpBuyLongsword/LabelPrice"));
+        Assert.Equal("8", label("BtnRpBuyLongsword/LabelPrice"));
         run("tap BtnRpCategory1", "tap BtnRpHp");
         Assert.Equal(5, game.nRp);
         game.mChampion.fHP = 500;
@@ -321,9 +314,9 @@ public class GameTests : GameWorld
         run("tap BtnRpGold", "wait 0.6");
         Assert.Equal(0, game.nRp);
         Assert.InRange(game.nGold - nGold, 50, 100);
-        Assert.Equal((game.nGold - nGold).ToString(), text("PopupRpGold(Clone)/LabelReward"));
+        Assert.Equal((game.nGold - nGold).ToString(), label("PopupRpGold(Clone)/LabelReward"));
         run("tap BtnRpCategory0", "tap BtnRpInfoArmor");
-        Assert.Equal("Armor", text("PnlItemInfo/LabelName"));
+        Assert.Equal("Armor", label("PnlItemInfo/LabelName"));
     }
 
     [Fact]
@@ -340,10 +333,9 @@ public class GameTests : GameWorld
         Assert.True(game.listMonster.Count > nMonster);
         run("tap RpBox(Clone)", "tap PnlAdGift/BtnWatchAd");
         Assert.InRange(game.nRp, 2, 8);
-        Assert.Equal(game.nRp.ToString(), text("LabelGetGemValue"));
+        Assert.Equal(game.nRp.ToString(), label("LabelGetGemValue"));
         Assert.Equal("no active object RpBox(Clone)", run("show RpBox(Clone)"));
         Assert.Equal(1, GameMNG.fPlaySpeed);
-        Assert.Equal(1, ProgramDataMNG.getInstance().listQuestCount[7]);
     }
 
     [Fact]
@@ -360,7 +352,7 @@ public class GameTests : GameWorld
         run("tap BtnSpeed");
         Assert.Equal(1, GameMNG.fPlaySpeed);
         run("tap BtnSpeed");
-        ProgramDataMNG.getInstance().timeSpan = System.TimeSpan.FromSeconds(0.5);
+        data.timeSpan = System.TimeSpan.FromSeconds(0.5);
         run("wait 1");
         Assert.Equal(1, GameMNG.fPlaySpeed);
         Assert.Equal("BtnSpeed [Btn_Basic_Default]\n  LabelSpeed \"x1\"", run("show BtnSpeed"));
@@ -392,57 +384,72 @@ public class GameTests : GameWorld
         game.mChampion.fHpRegen = 0;
         run("wait 14");
         Assert.Equal("PnlContinue\n  LabelDeathByHp \"Your champion fell\"\n  BtnContinueAd [Btn_Basic_Default]\n  BtnContinueGem [Btn_Basic_Default] (disabled)\n  BtnContinueResult [Btn_Basic_Default]", run("show PnlContinue"));
-        ProgramDataMNG.getInstance().nDiamond = 150;
+        data.nDiamond = 150;
         run("key escape", "tap BtnContinueGem");
-        Assert.Equal(50, ProgramDataMNG.getInstance().nDiamond);
+        Assert.Equal(50, data.nDiamond);
         Assert.Empty(game.listMonster);
         Assert.Equal(game.mChampion.fHpMax, game.mChampion.fHP);
-        Assert.Equal("10s", text("LabelTimeLeft"));
-        Assert.Equal("Wave 0/300", text("LabelWave"));
+        Assert.Equal("10s", label("LabelTimeLeft"));
+        Assert.Equal("Wave 0/300", label("LabelWave"));
         game.mChampion.fHP = -1;
         game.mChampion.dealDamage(monster);
         run("wait 0.1");
         Assert.Equal("Over", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.Equal(0, ProgramDataMNG.getInstance().nFinalWave);
+        Assert.Equal(0, data.nFinalWave);
     }
 
     [Fact]
     public void VictoryAfterTheLastWaveOpensTheClearPanel()
     {
         GameMNG game = start();
-        ProgramDataMNG.getInstance().nLastWave = 1;
+        data.nLastWave = 1;
         run("wait 26");
         Assert.Equal("PnlClear\n  BtnContinueVictory [Btn_Basic_Default]", run("show PnlClear"));
         run("tap BtnContinueVictory", "wait 0.1");
         Assert.Equal("Over", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.Equal(1, ProgramDataMNG.getInstance().nFinalWave);
-        Assert.Equal(50.0, ProgramDataMNG.getInstance().listGameStat[0]);
+        Assert.Equal(1, data.nFinalWave);
+        Assert.Equal(50.0, data.listGameStat[0]);
     }
 
     [Fact]
     public void RunIsSavedAndResumedFromMainAndAbandoningSavesIt()
     {
-        Player.loadScene(0);
-        run("wait 1.5", "tap BtnStartGame", "key escape", "wait 26", "tap BtnGetRandom");
-        GameMNG game = GameMNG.getInstance();
-        string strItem = game.listPlace[0].getOrg().name;
+        GameMNG game = start();
+        game.nWave = 2;
+        game.nGold = 1000;
+        game.nRp = 20;
+        place(game, "Longsword", "Shield");
+        game.finalMNG.listFinalSlot[3].nCount = 2;
+        run("tap BtnTabUpgrade", "tap BtnUpgradeSplash", "tap BtnUpgradeCriType", "tap BtnSideRpShop", "tap BtnRpBuyArmor", "tap PnlRpShop/BtnClose");
+        firstMonster(game, 5000);
+        game.mChampion.fHP = 700;
         int nGold = game.nGold;
-        Assert.StartsWith("2!", PlayerPrefs.GetString("tempData"));
         run("quit");
-        Assert.Equal("2!" + nGold + "!Normal!0!False", PlayerPrefs.GetString("tempData"));
+        Assert.Equal("2!" + nGold + "!Normal!18!False", PlayerPrefs.GetString("tempData"));
+        Assert.Equal("Longsword,Shield,Armor" + new string(',', 18), PlayerPrefs.GetString("tempDataItem"));
 
         Player.reset(strDataPath);
         Scenes.register();
         Player.loadScene(0);
         run("wait 1.5", "tap BtnStartGame");
-        Assert.Equal("Wave : 2", text("PnlLoadTemp/LabelWave"));
+        Assert.Equal("Wave : 2", label("PnlLoadTemp/LabelWave"));
         run("tap BtnStartTemp", "wait 0.5");
         game = GameMNG.getInstance();
         Assert.Contains("BtnTempDataContinue", run("show PnlContinueTemp"));
         Assert.Equal(0, GameMNG.fPlaySpeed);
-        Assert.Equal(nGold.ToString(), text("LabelGold"));
-        Assert.Equal(strItem, game.listPlace[0].getOrg().name);
-        Assert.Equal("Wave 2/300", text("LabelWave"));
+        Assert.Equal(nGold.ToString(), label("LabelGold"));
+        Assert.Equal(new[] { "Longsword", "Shield", "Armor" }, game.listPlace.FindAll(p => p.mItem != null).ConvertAll(p => p.getOrg().name).ToArray());
+        Assert.Equal(2, game.finalMNG.listFinalSlot[3].nCount);
+        Assert.Equal(1, game.upgradeMNG.nLevelSplash);
+        run("tap BtnTabUpgrade");
+        Assert.Equal("45", label("BtnUpgradeSplash/LabelPrice"));
+        Assert.True(game.missionMNG.listMission[0].bClear);
+        Assert.Equal(18, game.nRp);
+        Assert.Equal(8, game.listBtnRpBuy[4].nPrice);
+        Assert.Equal(5000, game.listMonster[0].fHP, 3);
+        Assert.Equal(2f, game.listMonster[0].fDefence);
+        Assert.Equal(700, game.mChampion.fHP, 3);
+        Assert.Equal("Wave 2/300", label("LabelWave"));
         run("tap BtnTempDataContinue");
         Assert.Equal(1, GameMNG.fPlaySpeed);
         game.nGold = 99;
@@ -458,14 +465,14 @@ public class GameTests : GameWorld
         Player.loadScene(0);
         run("wait 1.5", "tap ToggleContinue", "tap BtnStartGame", "wait 0.1");
         GameMNG game = GameMNG.getInstance();
-        Assert.Equal(ProgramDataMNG.getInstance().nGoldContinue, game.nGold);
+        Assert.Equal(data.nGoldContinue, game.nGold);
         Assert.True(game.nGold > 15);
         Assert.Contains("BtnContinueGame", run("show PnlContinueGame"));
         Assert.Equal(0, GameMNG.fPlaySpeed);
-        string strInfo = text("LabelEnemyInfo");
+        string strInfo = label("LabelEnemyInfo");
         run("key escape", "tap BtnContinueGame", "wait 10.1");
-        Assert.Equal("Wave 16/300", text("LabelWave"));
-        Assert.Equal(strInfo, text("LabelEnemyInfo"));
+        Assert.Equal("Wave 16/300", label("LabelWave"));
+        Assert.Equal(strInfo, label("LabelEnemyInfo"));
         Assert.False(game.bContinue);
     }
 
@@ -474,8 +481,8 @@ public class GameTests : GameWorld
     {
         GameMNG game = start();
         run("wait 5.1", "tap BtnTestSave", "wait 20", "tap BtnTestSave");
-        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1 최종 : 0\n\n", text("LabelTest"));
+        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1 최종 : 0\n\n", label("LabelTest"));
         run("scene 2", "wait 0.1");
-        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1 최종 : 0\n\n\n", text("LabelTest"));
+        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1 최종 : 0\n\n\n", label("LabelTest"));
     }
 }

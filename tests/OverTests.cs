@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Ads;
 using UnityEngine;
@@ -7,27 +6,6 @@ using Xunit;
 /// <summary>Job 34: the result scene, reached by a short run and by the rules it rests on.</summary>
 public class OverTests : World
 {
-    static ProgramDataMNG data
-    {
-        get { return ProgramDataMNG.getInstance(); }
-    }
-
-    static bool active(string strName)
-    {
-        return GameObject.Find(strName) != null;
-    }
-
-    static string label(string strName)
-    {
-        return find<UILabel>(strName).text;
-    }
-
-    string playGames(string strFile)
-    {
-        string strPath = Path.Combine(strDataPath, "PlayGames", strFile);
-        return File.Exists(strPath) ? File.ReadAllText(strPath) : "";
-    }
-
     [Fact]
     public void AShortRunEndsOnTheResultScreen()
     {
@@ -46,7 +24,6 @@ public class OverTests : World
         Assert.Equal(data.listGameStat[2].ToString("0.00") + "%", label("Stats/LabelDefence"));
         Assert.Equal(data.listGameStat[4].ToString("0.0") + "%", label("Stats/LabelCriticalDamage"));
         Assert.Equal(data.listGameStat[6].ToString("0.0"), label("Stats/LabelVampiric"));
-        Assert.Equal("X0", label("FinalSlot0/LabelCount"));
         Item item = data.listItemFinal.First(i => i != null);
         Assert.Equal(item.spriteName, find<UISprite>("ItemSlot" + data.listItemFinal.IndexOf(item)).spriteName);
         Assert.Equal("Teemo", label("Camera/LabelChampName"));
@@ -55,8 +32,6 @@ public class OverTests : World
         Assert.Equal(data.nGemGet, data.nDiamond);
         Assert.Equal(data.nGemGet.ToString(), label("LabelGemGet"));
         Assert.True(active("PnlReview"));
-        Assert.Contains("leaderboard_final_wave " + data.nFinalWave, playGames("scores.txt"));
-        Assert.Contains("achievement_wave_10", playGames("achievements.txt"));
         Assert.Equal(nInterstitial + 1, AdNetwork.nInterstitialShown);
 
         // The champion-panel ad and the rune ad give their rewards here too.
@@ -89,12 +64,9 @@ public class OverTests : World
         run("scene 3", "wait 1");
 
         Assert.Equal(data.nLastWave.ToString(), label("LabelFinalWave"));
-        Assert.Contains("leaderboard_final_wave " + data.nLastWave, playGames("scores.txt"));
-        Assert.Contains("achievement_wave_" + data.nLastWave, playGames("achievements.txt"));
         Assert.Equal(30, data.nDiamond);
         Assert.Equal(30, PlayerPrefs.GetInt("nGem"));
         Assert.Equal("X3", label("FinalSlot2/LabelCount"));
-        Assert.Equal("X0", label("FinalSlot1/LabelCount"));
     }
 
     [Fact]

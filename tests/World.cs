@@ -37,6 +37,21 @@ public abstract class World : IDisposable
         return Commands.find(strName).GetComponent<T>();
     }
 
+    protected static ProgramDataMNG data
+    {
+        get { return ProgramDataMNG.getInstance(); }
+    }
+
+    protected static bool active(string strName)
+    {
+        return GameObject.Find(strName) != null;
+    }
+
+    protected static string label(string strName)
+    {
+        return find<UILabel>(strName).text;
+    }
+
     public void Dispose()
     {
         Assert.Equal(0, Player.nExceptions);

@@ -80,7 +80,7 @@ public static class Localization
             string[] texts = new string[mLanguages.Length];
             for (int c = 0; c < texts.Length; c++)
             {
-                texts[c] = c + 1 < fields.Count ? fields[c + 1].Replace("\\n", "\n") : "";
+                texts[c] = c + 1 < fields.Count ? fields[c + 1] : "";
             }
             mTexts[key] = texts;
         }
@@ -112,12 +112,7 @@ public static class Localization
         List<string> row = new List<string>();
         StringBuilder field = new StringBuilder();
         bool quoted = false;
-        int i = 0;
-        if (text.Length > 0 && text[0] == '\uFEFF')
-        {
-            i = 1;
-        }
-        for (; i < text.Length; i++)
+        for (int i = 0; i < text.Length; i++)
         {
             char ch = text[i];
             if (quoted)
@@ -148,14 +143,10 @@ public static class Localization
                 row.Add(field.ToString());
                 field.Clear();
             }
-            else if (ch == '\n' || ch == '\r')
+            else if (ch == '\n')
             {
                 EndRow(rows, row, field);
                 row = new List<string>();
-                if (ch == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
-                {
-                    i++;
-                }
             }
             else
             {

@@ -1,12 +1,11 @@
-// Stands in for NGUI's UIGrid: lays its active children out in a row or a column of cells.
+// Stands in for NGUI's UIGrid: lays its active children out in a row of cells.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
     public enum Arrangement
     {
-        Horizontal,
-        Vertical,
+        Horizontal
     }
 
     public Arrangement arrangement = Arrangement.Horizontal;
@@ -18,8 +17,7 @@ public class UIGrid : MonoBehaviour
         Reposition();
     }
 
-    // Child n (counting active ones only, in child order) goes to x = n * cellWidth in a row,
-    // y = -n * cellHeight in a column.
+    // Child n (counting active ones only, in child order) goes to x = n * cellWidth.
     public void Reposition()
     {
         Transform t = transform;
@@ -32,14 +30,7 @@ public class UIGrid : MonoBehaviour
                 continue;
             }
             float z = child.localPosition.z;
-            if (arrangement == Arrangement.Horizontal)
-            {
-                child.localPosition = new Vector3(cellWidth * n, 0f, z);
-            }
-            else
-            {
-                child.localPosition = new Vector3(0f, -cellHeight * n, z);
-            }
+            child.localPosition = new Vector3(cellWidth * n, 0f, z);
             n++;
         }
     }

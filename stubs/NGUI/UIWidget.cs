@@ -21,18 +21,6 @@ public class UIWidget : MonoBehaviour
         set { mDepth = value; }
     }
 
-    public int width
-    {
-        get { return mWidth; }
-        set { mWidth = value; }
-    }
-
-    public int height
-    {
-        get { return mHeight; }
-        set { mHeight = value; }
-    }
-
     public void SetDimensions(int w, int h)
     {
         mWidth = w;

@@ -1,5 +1,4 @@
 // Stands in for the Unity engine's Component, Behaviour, MonoBehaviour and Transform.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -25,12 +24,6 @@ namespace UnityEngine
             set { mGameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return mGameObject.tag; }
-            set { mGameObject.tag = value; }
-        }
-
         internal virtual void onAttach()
         {
         }
@@ -40,29 +33,9 @@ namespace UnityEngine
             return mGameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return mGameObject.GetComponent(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return mGameObject.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool bIncludeInactive = false)
-        {
-            return mGameObject.GetComponentsInChildren<T>(bIncludeInactive);
-        }
-
-        public void SendMessage(string strMethod, object value = null)
-        {
-            mGameObject.SendMessage(strMethod, value);
-        }
-
-        public bool CompareTag(string strTag)
-        {
-            return mGameObject.CompareTag(strTag);
         }
     }
 
@@ -91,25 +64,13 @@ namespace UnityEngine
 
     public class Coroutine
     {
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal MonoBehaviour owner;
-        internal object wait;
-        internal float fWaitLeft;
         internal bool bDone;
     }
 
     public class WaitForEndOfFrame
     {
-    }
-
-    public class WaitForSeconds
-    {
-        internal float fSeconds;
-
-        public WaitForSeconds(float fSeconds)
-        {
-            this.fSeconds = fSeconds;
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -121,11 +82,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Player.startCoroutine(this, routine);
-        }
-
-        public void Invoke(string strMethod, float fTime)
-        {
-            Player.invokeLater(this, strMethod, fTime);
         }
     }
 
@@ -168,12 +124,6 @@ namespace UnityEngine
         {
             get { return mRotation; }
             set { mRotation = value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return mRotation.eulerAngles; }
-            set { mRotation = Quaternion.Euler(value); }
         }
 
         public Transform parent

@@ -49,8 +49,7 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        RGB24,
-        ARGB32
+        RGB24
     }
 
     public class Texture2D : Object

@@ -13,7 +13,6 @@ namespace UnityEngine
         private Transform mTransform;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object")
         {
@@ -66,11 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string strTag)
-        {
-            return tag == strTag;
-        }
-
         void attach(Component c)
         {
             c.mGameObject = this;
@@ -112,19 +106,6 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in listComponent)
-            {
-                if (!c.bDestroyed && c is T)
-                {
-                    list.Add((T)(object)c);
-                }
-            }
-            return list.ToArray();
-        }
-
         /// <summary>
         /// Self first, then the children depth first; active objects only.
         /// </summary>
@@ -148,26 +129,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool bIncludeInactive = false)
-        {
-            List<T> list = new List<T>();
-            collect(list, bIncludeInactive);
-            return list.ToArray();
-        }
-
-        void collect<T>(List<T> list, bool bIncludeInactive)
-        {
-            if (!bIncludeInactive && !activeInHierarchy)
-            {
-                return;
-            }
-            list.AddRange(GetComponents<T>());
-            foreach (Transform child in mTransform.listChild)
-            {
-                child.gameObject.collect(list, bIncludeInactive);
-            }
         }
 
         /// <summary>

@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
-        public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-        public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 
         public float magnitude
         {
@@ -42,9 +40,7 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
-        public static Vector3 operator *(float f, Vector3 a) { return a * f; }
         public static Vector3 operator /(Vector3 a, float f) { return new Vector3(a.x / f, a.y / f, a.z / f); }
         public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1E-05f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -52,11 +48,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public static implicit operator Vector3(Vector2 v)
-        {
-            return new Vector3(v.x, v.y, 0f);
         }
 
         public override bool Equals(object obj) { return obj is Vector3 && this == (Vector3)obj; }
@@ -117,11 +108,6 @@ namespace UnityEngine
         {
             return Euler(v.x, v.y, v.z);
         }
-
-        public Vector3 eulerAngles
-        {
-            get { return new Vector3(x, y, z); }
-        }
     }
 
     public struct Color
@@ -140,7 +126,6 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1f, 1f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -170,9 +155,7 @@ namespace UnityEngine
         public const float Rad2Deg = 57.29578f;
 
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int n) { return Math.Abs(n); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 }

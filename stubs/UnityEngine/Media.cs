@@ -139,8 +139,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class TextAsset : Object
@@ -150,11 +148,6 @@ namespace UnityEngine
         public TextAsset(string strText)
         {
             this.strText = strText;
-        }
-
-        public string text
-        {
-            get { return strText; }
         }
 
         public override string ToString()

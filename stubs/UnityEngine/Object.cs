@@ -179,7 +179,6 @@ namespace UnityEngine
             GameObject goNew = new GameObject(goOrg.name);
             goNew.bActiveSelf = goOrg.bActiveSelf;
             goNew.tag = goOrg.tag;
-            goNew.layer = goOrg.layer;
             dicMap[goOrg] = goNew;
             dicMap[goOrg.transform] = goNew.transform;
             goNew.transform.localPosition = goOrg.transform.localPosition;

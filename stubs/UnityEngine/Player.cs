@@ -1,5 +1,5 @@
 // Stands in for the Unity player: the scene registry, the lifecycle, the frame loop, deferred
-// destroys, coroutines and Invoke. Not Unity's API: the host's and the tests' handle on the engine.
+// destroys and coroutines. Not Unity's API: the host's and the tests' handle on the engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
         internal static int nSuspend;
         static List<Coroutine> listCoroutine = new List<Coroutine>();
         static List<KeyValuePair<Object, float>> listDestroy = new List<KeyValuePair<Object, float>>();
-        static List<Invocation> listInvoke = new List<Invocation>();
         static Dictionary<int, KeyValuePair<string, Action>> dicScene = new Dictionary<int, KeyValuePair<string, Action>>();
         static Dictionary<string, MethodInfo> dicMethod = new Dictionary<string, MethodInfo>();
         static GameObject goPrefabRoot;
@@ -27,13 +26,6 @@ namespace UnityEngine
 
         /// <summary>How many exceptions the game's code has thrown (logged, as Unity does) since the reset.</summary>
         public static int nExceptions;
-
-        class Invocation
-        {
-            public MonoBehaviour owner;
-            public string strMethod;
-            public float fTime;
-        }
 
         /// <summary>
         /// The inactive root that keeps prefabs across scene loads: they get no Awake or Update and
@@ -128,7 +120,6 @@ namespace UnityEngine
             listBehaviour.Clear();
             listCoroutine.Clear();
             listDestroy.Clear();
-            listInvoke.Clear();
             dicScene.Clear();
             goPrefabRoot = null;
             nSceneNext = -1;
@@ -155,7 +146,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs one frame: Start, Update, Invoke, coroutines, then the end of the frame (destroys,
+        /// Runs one frame: Start, Update, coroutines, then the end of the frame (destroys,
         /// scene load).
         /// </summary>
         public static void frame(float fDelta)
@@ -184,21 +175,9 @@ namespace UnityEngine
                     call(mb, "Update");
                 }
             }
-            foreach (Invocation inv in listInvoke.ToArray())
-            {
-                inv.fTime -= fDelta;
-                if (inv.fTime <= 0f)
-                {
-                    listInvoke.Remove(inv);
-                    if (!inv.owner.bDestroyed && inv.owner.gameObject.activeInHierarchy)
-                    {
-                        call(inv.owner, inv.strMethod);
-                    }
-                }
-            }
             foreach (Coroutine co in arrCoroutine)
             {
-                advance(co, fDelta);
+                advance(co);
             }
             keyDown = KeyCode.None;
             endOfFrame(fDelta);
@@ -391,17 +370,13 @@ namespace UnityEngine
             bQuit = true;
         }
 
-        internal static void invokeLater(MonoBehaviour owner, string strMethod, float fTime)
-        {
-            listInvoke.Add(new Invocation { owner = owner, strMethod = strMethod, fTime = fTime });
-        }
-
         internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Coroutine co = new Coroutine();
             co.owner = owner;
-            co.stack.Push(routine);
-            step(co);
+            co.routine = routine;
+            // Whatever the routine yields resumes it next frame.
+            co.bDone = !routine.MoveNext();
             if (!co.bDone)
             {
                 listCoroutine.Add(co);
@@ -409,7 +384,7 @@ namespace UnityEngine
             return co;
         }
 
-        static void advance(Coroutine co, float fDelta)
+        static void advance(Coroutine co)
         {
             if (co.bDone || co.owner.bDestroyed || !co.owner.gameObject.activeInHierarchy)
             {
@@ -417,53 +392,11 @@ namespace UnityEngine
                 listCoroutine.Remove(co);
                 return;
             }
-            if (co.wait is WaitForSeconds)
-            {
-                co.fWaitLeft -= fDelta;
-                if (co.fWaitLeft > 0f)
-                {
-                    return;
-                }
-            }
-            else if (co.wait is Coroutine && !((Coroutine)co.wait).bDone)
-            {
-                return;
-            }
-            else if (co.wait is WWW && !((WWW)co.wait).isDone)
-            {
-                return;
-            }
-            step(co);
+            co.bDone = !co.routine.MoveNext();
             if (co.bDone)
             {
                 listCoroutine.Remove(co);
             }
-        }
-
-        static void step(Coroutine co)
-        {
-            while (co.stack.Count > 0 && !co.bDone)
-            {
-                IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext())
-                {
-                    co.stack.Pop();
-                    continue;
-                }
-                object current = top.Current;
-                if (current is IEnumerator)
-                {
-                    co.stack.Push((IEnumerator)current);
-                    continue;
-                }
-                co.wait = current;
-                if (current is WaitForSeconds)
-                {
-                    co.fWaitLeft = ((WaitForSeconds)current).fSeconds;
-                }
-                return;
-            }
-            co.bDone = true;
         }
     }
 }

@@ -35,17 +35,6 @@ namespace UnityEngine
         {
             return nMax <= nMin ? nMin : mRandom.Next(nMin, nMax);
         }
-
-        /// <summary>A float from fMin to fMax, inclusive.</summary>
-        public static float Range(float fMin, float fMax)
-        {
-            return fMin + (float)(mRandom.Next(0, 1 << 24) / (double)((1 << 24) - 1)) * (fMax - fMin);
-        }
-
-        public static float value
-        {
-            get { return Range(0f, 1f); }
-        }
     }
 
     /// <summary>
@@ -186,10 +175,7 @@ namespace UnityEngine
     public enum SystemLanguage
     {
         English,
-        Korean,
-        Japanese,
-        Chinese,
-        Unknown
+        Korean
     }
 
     /// <summary>
@@ -236,9 +222,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Escape,
-        Return,
-        Space
+        Escape
     }
 
     public static class Input
