@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIWidget: the base of labels and sprites (colour, depth, size).
+// Stands in for NGUI's UIWidget: the base of labels and sprites (colour, depth).
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -6,8 +6,6 @@ public class UIWidget : MonoBehaviour
     // Protected, not private, so the engine's clone sees them on derived types too.
     [SerializeField] protected Color mColor = Color.white;
     [SerializeField] protected int mDepth;
-    [SerializeField] protected int mWidth = 100;
-    [SerializeField] protected int mHeight = 100;
 
     public Color color
     {
@@ -21,10 +19,9 @@ public class UIWidget : MonoBehaviour
         set { mDepth = value; }
     }
 
+    // Sizes the widget; nothing is drawn here and nothing reads the size, so it is not kept.
     public void SetDimensions(int w, int h)
     {
-        mWidth = w;
-        mHeight = h;
     }
 
     // Sizes the widget to its content; nothing is drawn here, so the size is kept.
