@@ -1,5 +1,6 @@
 	using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Base hero: fires timed shots, regenerates, takes damage, and holds the stats that items and
@@ -453,13 +454,13 @@ public class Champion : MonoBehaviour {
 	public string strTempSave() {
 		string str = string.Empty;
 
-		str += fHP;
+		str += fHP.ToString(CultureInfo.InvariantCulture);
 		str += ",";
-		str += fMP;
+		str += fMP.ToString(CultureInfo.InvariantCulture);
 		str += ",";
-		str += cooltimeSkill[0];
+		str += cooltimeSkill[0].ToString(CultureInfo.InvariantCulture);
 		str += ",";
-		str += cooltimeSkill[1];
+		str += cooltimeSkill[1].ToString(CultureInfo.InvariantCulture);
 
 		return str;
 	}

@@ -227,6 +227,7 @@ public class SkillDingerTurret : Champion
 			{				
 				Destroy(gameObject);
 			}
+			return;
 		}
 		updateAttack();
 	}	

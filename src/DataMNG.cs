@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class DataMNG : MonoBehaviour {
 	
@@ -28,7 +29,7 @@ public class DataMNG : MonoBehaviour {
 		DontDestroyOnLoad(getInstance());
 		listWave = new List<WaveData>();
 	
-		string[] strBulletType = textEnemy.ToString().Split('\n');
+		string[] strBulletType = textEnemy.ToString().Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		// Starts at 1 to skip the header row of the table.
 		for(int i = 1; i < strBulletType.Length; i++)
 		{			
@@ -57,14 +58,14 @@ public class DataMNG : MonoBehaviour {
 		
 		
 		wave.init(int.Parse(strData[0]),
-		          double.Parse(strData[1]),
+		          double.Parse(strData[1], CultureInfo.InvariantCulture),
 		          int.Parse(strData[2]),
 		          int.Parse(strData[3]),
 		          int.Parse(strData[4]),
 		          int.Parse(strData[5]),
 		          int.Parse(strData[6]),
-		          float.Parse(strData[7]),
-		          float.Parse(strData[8]));
+		          float.Parse(strData[7], CultureInfo.InvariantCulture),
+		          float.Parse(strData[8], CultureInfo.InvariantCulture));
 		listWave.Add(wave);	
 	}
 

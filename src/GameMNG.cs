@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 
 public class GameMNG : MonoBehaviour
@@ -243,14 +244,14 @@ public class GameMNG : MonoBehaviour
     /// </summary>
     void makeMonster(string[] arrData)
     {
-        double fHpMax = double.Parse(arrData[0]);
-        double fHp = double.Parse(arrData[1]);
-        float  fSpeed = float.Parse(arrData[2]);
-        double fDefence = double.Parse(arrData[3]);
-        float  fDamage = float.Parse(arrData[4]);
+        double fHpMax = double.Parse(arrData[0], CultureInfo.InvariantCulture);
+        double fHp = double.Parse(arrData[1], CultureInfo.InvariantCulture);
+        float  fSpeed = float.Parse(arrData[2], CultureInfo.InvariantCulture);
+        double fDefence = double.Parse(arrData[3], CultureInfo.InvariantCulture);
+        float  fDamage = float.Parse(arrData[4], CultureInfo.InvariantCulture);
         int   nGold = int.Parse(arrData[5]);
-        float fPosX = float.Parse(arrData[8]);
-        float fPosY = float.Parse(arrData[9]);
+        float fPosX = float.Parse(arrData[8], CultureInfo.InvariantCulture);
+        float fPosY = float.Parse(arrData[9], CultureInfo.InvariantCulture);
         int nDirection = int.Parse(arrData[10]);
 
         bool bBoss = bool.Parse(arrData[7]);
@@ -432,6 +433,8 @@ public class GameMNG : MonoBehaviour
             if(listMonster.Count > 0)
             {
                 ProgramDataMNG.getInstance().bDeathByTime = true;
+                // As while a wave spawns, 99 keeps the stopped countdown from ending the run again.
+                fStartWave = 99;
                 gameOver();
                 return;
             }
@@ -1606,10 +1609,10 @@ public class GameMNG : MonoBehaviour
         }
 
         string[] arrTemp = str.Split(',');
-        double fHp = double.Parse(arrTemp[0]);
-        float fMp = float.Parse(arrTemp[1]);
-        float fCoolTime = float.Parse(arrTemp[2]);
-        float fCoolTimeCrashColdWave = float.Parse(arrTemp[3]);
+        double fHp = double.Parse(arrTemp[0], CultureInfo.InvariantCulture);
+        float fMp = float.Parse(arrTemp[1], CultureInfo.InvariantCulture);
+        float fCoolTime = float.Parse(arrTemp[2], CultureInfo.InvariantCulture);
+        float fCoolTimeCrashColdWave = float.Parse(arrTemp[3], CultureInfo.InvariantCulture);
 
         mChampion.fHP = fHp;
         mChampion.fMP = fMp;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 몬스터
@@ -251,7 +252,7 @@ public class Monster : MonoBehaviour{
 			// 범위 데미지 계산 경우 디폴트 데미지
 			if (champ == null)
 			{
-				float fAttack = champ.nAttack;
+				float fAttack = GameMNG.getInstance().mChampion.nAttack;
 
 				deal(fAttack, null);
 
@@ -373,7 +374,7 @@ public class Monster : MonoBehaviour{
 	/// </summary>
 	private void deal(double fDamage, Champion champ)
 	{
-		fDamage *= 1.0f - fDefence / 100.0f * (1.0f - champ.fPenetrate / 100.0f);
+		fDamage *= 1.0f - fDefence / 100.0f * (1.0f - (champ != null ? champ.fPenetrate : 0f) / 100.0f);
 
 		if (fDamage < 1.0f)
 		{
@@ -459,15 +460,15 @@ public class Monster : MonoBehaviour{
 	public string getPlayingData()
 	{
 		string strData = string.Empty;
-		strData += fHPMax;
+		strData += fHPMax.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
-		strData += fHP;
+		strData += fHP.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
-		strData += fDefence;
+		strData += fDefence.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
-		strData += nAttack;
+		strData += nAttack.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
-		strData += this.fSpeed;
+		strData += this.fSpeed.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
 		strData += nGold;
 		strData += ",";
@@ -475,9 +476,9 @@ public class Monster : MonoBehaviour{
 		strData += ",";
 		strData += bBoss;
 		strData += ",";
-		strData += gameObject.transform.position.x;
+		strData += gameObject.transform.position.x.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
-		strData += gameObject.transform.position.y;
+		strData += gameObject.transform.position.y.ToString(CultureInfo.InvariantCulture);
 		strData += ",";
 		strData += nDirection;
 

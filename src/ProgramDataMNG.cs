@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Singleton holding all persisted progress. Awake loads it from PlayerPrefs, and saveData writes
@@ -516,17 +517,19 @@ public class ProgramDataMNG : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets only some keys. Rune, quest, sound and reward-time keys keep their values.
+    /// Resets only some keys. Rune, quest, sound and reward-time keys keep their values: gems go to
+    /// 0 and the first champion stays owned, so the next start does not take the first-run path,
+    /// which would write the defaults over the kept keys.
     /// </summary>
     public void initSaveData() {
         PlayerPrefs.SetInt ("LevelMax", 0);
         string strData;
-        strData = string.Empty;
+        strData = "0";
         PlayerPrefs.SetString("ProgramData", strData);
 
         PlayerPrefs.SetInt("GameContinueStart", 0);
         PlayerPrefs.SetInt("champSelect", 0);
-        strData = string.Empty;
+        strData = "1";
         PlayerPrefs.SetString("champHave", strData);
         strData = string.Empty;
         PlayerPrefs.SetString("appDown", strData);
@@ -608,7 +611,7 @@ public class ProgramDataMNG : MonoBehaviour
         strData += "!";
         strData += nSpeedAdTimes;
         strData += "!";
-        strData += mTimeReward.ToString();
+        strData += mTimeReward.ToString(CultureInfo.InvariantCulture);
         
         return StringToByte(strData);
     }
@@ -672,7 +675,7 @@ public class ProgramDataMNG : MonoBehaviour
 
         if (ayGameData.Length > 7)
         {
-            mTimeReward = DateTime.Parse(ayGameData[7]);
+            mTimeReward = DateTime.Parse(ayGameData[7], CultureInfo.InvariantCulture);
         }
         // Notifies the main scene before the result is saved locally. This assumes a MainSceneMNG
         // exists when a cloud load completes.

@@ -90,13 +90,13 @@ public class RuneUIMNG : MonoBehaviour
     }
 
     /// <summary>
-    /// True when at least one rune upgrade costs no more than the current gems.
+    /// True when at least one rune below level 100 costs no more than the current gems to upgrade.
     /// </summary>
     public bool isNotice()
     {
         for (int i = 0; i < listRuneUIBtn.Count; i++)
         {
-            if (listRuneUIBtn[i].nPrice <= ProgramDataMNG.getInstance().nDiamond)
+            if (listRuneUIBtn[i].nPrice <= ProgramDataMNG.getInstance().nDiamond && ProgramDataMNG.getInstance().listRuneLevel[i] < 100)
             {
                 return true;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -85,8 +86,8 @@ public class TestMNG : MonoBehaviour
 			string[] strArray_ = strArray[i].Split(',');
 
 			saveData.nLevel = int.Parse(strArray_[0]);
-			saveData.fAttack = float.Parse(strArray_[1]);
-			saveData.fAttackSpeed = float.Parse(strArray_[2]);
+			saveData.fAttack = float.Parse(strArray_[1], CultureInfo.InvariantCulture);
+			saveData.fAttackSpeed = float.Parse(strArray_[2], CultureInfo.InvariantCulture);
 			saveData.nFinal = int.Parse(strArray_[3]);
 
 			mData.listData.Add(saveData);
@@ -158,8 +159,8 @@ public class LevelSaveData
 	{
 		string str = string.Empty;
 		str += nLevel + ",";
-		str += fAttack + ",";
-		str += fAttackSpeed + ",";
+		str += fAttack.ToString(CultureInfo.InvariantCulture) + ",";
+		str += fAttackSpeed.ToString(CultureInfo.InvariantCulture) + ",";
 		str += nFinal;
 
 		return str;

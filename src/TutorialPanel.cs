@@ -22,6 +22,7 @@ public class TutorialPanel : MonoBehaviour
 		// The total comes from the array length, e.g. 12 pages gives "1/12".
 		pageIndicator.text = "1" + "/" + tutoPage.Length;
 		prevBtn.SetState(UIButtonColor.State.Disabled, true);
+		nextBtn.SetState(UIButtonColor.State.Normal, true);
 	}
 
 	/// <summary>

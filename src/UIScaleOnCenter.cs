@@ -24,6 +24,7 @@ public class UIScaleOnCenter : MonoBehaviour
 			{
 				Debug.LogWarning(GetType() + " requires " + typeof(UIScrollView) + " on a parent object in order to work", this);
 				Destroy(this);
+				return;
 			}
 		}
 		

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -412,8 +413,21 @@ public class GameTests : GameWorld
     }
 
     [Fact]
+    public void MonstersLeftAfterTheLastWaveOpenTheContinuePanelOnce()
+    {
+        GameMNG game = start();
+        game.mChampion.fAttackSpeed = 0;
+        data.nLastWave = 1;
+        run("wait 26");
+        Assert.Contains("LabelDeathByTime", run("show PnlContinue"));
+        run("tap BtnSideMission", "wait 0.1");
+        Assert.True(active("PnlMission"));
+    }
+
+    [Fact]
     public void RunIsSavedAndResumedFromMainAndAbandoningSavesIt()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         GameMNG game = start();
         game.nWave = 2;
         game.nGold = 1000;
@@ -422,7 +436,8 @@ public class GameTests : GameWorld
         game.finalMNG.listFinalSlot[3].nCount = 2;
         run("tap BtnTabUpgrade", "tap BtnUpgradeSplash", "tap BtnUpgradeCriType", "tap BtnSideRpShop", "tap BtnRpBuyArmor", "tap PnlRpShop/BtnClose");
         firstMonster(game, 5000);
-        game.mChampion.fHP = 700;
+        game.mChampion.fHP = 700.5;
+        Vector3 vecMonster = game.listMonster[0].transform.position;
         int nGold = game.nGold;
         run("quit");
         Assert.Equal("2!" + nGold + "!Normal!18!False", PlayerPrefs.GetString("tempData"));
@@ -448,7 +463,8 @@ public class GameTests : GameWorld
         Assert.Equal(8, game.listBtnRpBuy[4].nPrice);
         Assert.Equal(5000, game.listMonster[0].fHP, 3);
         Assert.Equal(2f, game.listMonster[0].fDefence);
-        Assert.Equal(700, game.mChampion.fHP, 3);
+        Assert.Equal(700.5, game.mChampion.fHP, 3);
+        Assert.Equal(vecMonster.x, game.listMonster[0].transform.position.x, 3);
         Assert.Equal("Wave 2/300", label("LabelWave"));
         run("tap BtnTempDataContinue");
         Assert.Equal(1, GameMNG.fPlaySpeed);
@@ -479,10 +495,12 @@ public class GameTests : GameWorld
     [Fact]
     public void BalanceLogListsEachSavedLevel()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         GameMNG game = start();
+        game.mChampion.fAttackSpeed = 1.5f;
         run("wait 5.1", "tap BtnTestSave", "wait 20", "tap BtnTestSave");
-        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1 최종 : 0\n\n", label("LabelTest"));
+        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1,5 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1,5 최종 : 0\n\n", label("LabelTest"));
         run("scene 2", "wait 0.1");
-        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1 최종 : 0\n\n\n", label("LabelTest"));
+        Assert.Equal("Lv : 1 Attack : 50 AttackSpeed : 1,5 최종 : 0\nLv : 2 Attack : 50 AttackSpeed : 1,5 최종 : 0\n\n\n", label("LabelTest"));
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -328,6 +329,9 @@ public class MainTests : World
         Assert.Equal(UIButtonColor.State.Disabled, find<UIButton>("BtnNext").state);
         run("tap BtnNext", "tap BtnPrev");
         Assert.Equal("11/12", label("LabelPage"));
+        run("tap BtnNext", "tap BtnStatsInfo", "tap BtnTutorial");
+        Assert.Equal("1/12", label("LabelPage"));
+        Assert.Equal(UIButtonColor.State.Normal, find<UIButton>("BtnNext").state);
 
         run("tap BtnTips", "wait 0.1");
         Assert.Single(GameObject.FindGameObjectsWithTag("tip"));
@@ -351,13 +355,17 @@ public class MainTests : World
         Assert.True(PlayGamesService.bSignedIn);
         data.nDiamond = 77;
         data.listRuneLevel[5] = 3;
+        data.mTimeReward = new DateTime(2026, 12, 14);
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         run("tap BtnSetting", "tap BtnCloudSave");
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         Assert.False(active("Loading"));
         data.nDiamond = 5;
         data.listRuneLevel[5] = 0;
         run("tap BtnCloudLoad");
         Assert.Equal(77, data.nDiamond);
         Assert.Equal(3, data.listRuneLevel[5]);
+        Assert.Equal(new DateTime(2026, 12, 14), data.mTimeReward);
         Assert.Equal("3", PlayerPrefs.GetString("listRuneLevel").Split(',')[5]);
         Assert.False(active("Loading"));
     }
@@ -375,8 +383,8 @@ public class MainTests : World
 
         string strOut = captured("tap BtnShare", "wait 0.1");
         Assert.Contains("startActivity ShareTest", strOut);
-        Assert.Contains("image/jpeg", strOut);
-        string[] arrShot = Directory.GetFiles(strDataPath, "*.jpg");
+        Assert.Contains("image/png", strOut);
+        string[] arrShot = Directory.GetFiles(strDataPath, "*.png");
         Assert.Single(arrShot);
         Assert.Contains("file://" + arrShot[0], strOut);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -16,6 +17,8 @@ public abstract class World : IDisposable
     {
         // No time server unless a test starts one: the game's address points at a closed local port.
         Environment.SetEnvironmentVariable("GAME_WWW_HOSTS", "time-server.example=127.0.0.1:9");
+        // A test that plays on a device whose numbers and dates read "1,5" sets its own culture.
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Player.reset(strDataPath);
         UnityEngine.Random.InitState(7);
         Scenes.register();
