@@ -115,16 +115,16 @@ public class BtnMakeCombination : MonoBehaviour {
 	
 	int getDropzoneItemCount()
 	{
-		int nTemp = 0;
+		int nCount = 0;
 		for(int a=0 ;a < listDropZone.Count; a++)
 		{
 			if(listDropZone[a].mItem != null)
 			{
-				nTemp++;
+				nCount++;
 			}
 		}
 		
-		return nTemp;
+		return nCount;
 		
 	}
 }

@@ -45,19 +45,19 @@ public class Bullet : MonoBehaviour {
 		}
 
 		Vector3 vec = vecGoal - gameObject.transform.position;
-		bool b = false;
+		bool bArrive = false;
 
 		// Once the remaining gap is within one frame's step, it lands exactly on the goal and hits
 		// this frame instead of overshooting. Speed 0 pauses movement.
 		if( vec.magnitude < fMoveDistance * GameMNG.fPlaySpeed ) {
 			vec = vec.normalized * vec.magnitude;
-			b = true;
+			bArrive = true;
 		}else{
 			vec = vec.normalized * fMoveDistance * GameMNG.fPlaySpeed;
 		}
 		transform.position += vec;
 
-		if( b ) {
+		if( bArrive ) {
 			dealDamage();
 		}
 
@@ -74,11 +74,11 @@ public class Bullet : MonoBehaviour {
 
 		if( monsterTarget != null ) {
 			// Float range 0..100, so fCriticalRate 25 gives about a 25% critical chance.
-			float ff = Random.Range( 0, 100 );
+			float fRandom = Random.Range( 0, 100 );
 
 			bool bCritical = false;
 			if( mChampion != null ) {
-				if( ff < mChampion.fCriticalRate ) {
+				if( fRandom < mChampion.fCriticalRate ) {
 					bCritical = true;
 				}
 			}

@@ -31,19 +31,19 @@ public class Combination : MonoBehaviour
         goMenu.GetComponent<ListItemMenu>().btn.mCombination = this;
         for (int i = 0; i < listItem.Count; i++)
         {
-            GameObject temp = NGUITools.AddChild(goMenu, itemSprite);
-            temp.transform.localPosition = new Vector3(-160 + 110*i, 0, 0);
-            temp.transform.localScale = new Vector3(1, 1, 1);
-            temp.GetComponent<UISprite>().spriteName = listItem[i].getSpriteName();
+            GameObject goItem = NGUITools.AddChild(goMenu, itemSprite);
+            goItem.transform.localPosition = new Vector3(-160 + 110*i, 0, 0);
+            goItem.transform.localScale = new Vector3(1, 1, 1);
+            goItem.GetComponent<UISprite>().spriteName = listItem[i].getSpriteName();
         }
-        GameObject temp1 = NGUITools.AddChild(goMenu, ResourceMNG.getInstance().prefabCombineBtn);
-        temp1.transform.localPosition = new Vector3(213, 0, 0);
-        temp1.transform.localScale = new Vector3(0.9f, 0.9f, 1);
+        GameObject goBtnCombine = NGUITools.AddChild(goMenu, ResourceMNG.getInstance().prefabCombineBtn);
+        goBtnCombine.transform.localPosition = new Vector3(213, 0, 0);
+        goBtnCombine.transform.localScale = new Vector3(0.9f, 0.9f, 1);
         int nDist = listItem.Count;
-        GameObject temp2 = NGUITools.AddChild(goMenu, itemSprite);
-        temp2.transform.localPosition = new Vector3(-280, 0, 0);
-        temp2.transform.localScale = new Vector3(1.2f, 1.2f, 1);
-        temp2.GetComponent<UISprite>().spriteName = itemDone.getSpriteName();
+        GameObject goItemDone = NGUITools.AddChild(goMenu, itemSprite);
+        goItemDone.transform.localPosition = new Vector3(-280, 0, 0);
+        goItemDone.transform.localScale = new Vector3(1.2f, 1.2f, 1);
+        goItemDone.GetComponent<UISprite>().spriteName = itemDone.getSpriteName();
         return goMenu;
     }
 }

@@ -29,11 +29,11 @@ public class DataMNG : MonoBehaviour {
 		DontDestroyOnLoad(getInstance());
 		listWave = new List<WaveData>();
 	
-		string[] strBulletType = textEnemy.ToString().Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] arrRow = textEnemy.ToString().Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		// Starts at 1 to skip the header row of the table.
-		for(int i = 1; i < strBulletType.Length; i++)
+		for(int i = 1; i < arrRow.Length; i++)
 		{			
-			makeWave(strBulletType[i]);
+			makeWave(arrRow[i]);
 		}
 
 		bInit = true;

@@ -10,8 +10,8 @@ public class DropZone : MonoBehaviour
     // Listen to these inputs
 	public void OnDrop (GameObject dropped)
 	{
-        Item a = dropped.GetComponent<Item>();
-        if (a == null) return;
+        Item itemDropped = dropped.GetComponent<Item>();
+        if (itemDropped == null) return;
         if (mItem != null)
         {
             mItem.setDraggable(true);
@@ -24,7 +24,7 @@ public class DropZone : MonoBehaviour
         goCopy = NGUITools.AddChild(gameObject, dropped);
         goCopy.GetComponent<UISprite>().depth = 4;
         Destroy(goCopy.GetComponent<BoxCollider>());
-        mItem = a;
+        mItem = itemDropped;
         mItem.setDraggable(false);
         btnCombine.OnChangeItem();
 	}

@@ -238,17 +238,17 @@ public class GameMNG : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds one saved monster. Fields 0-5 are max HP, HP, speed, defence, damage and gold; 6 is
+    /// Rebuilds one saved monster. Fields 0-5 are max HP, HP, defence, attack, speed and gold; 6 is
     /// the type, 7 the boss flag, 8-10 position and direction. Boss monsters always use prefab type
-    /// 5, whatever type was stored. Speed is truncated to int for init.
+    /// 5, whatever type was stored. Defence is truncated to int for init.
     /// </summary>
     void makeMonster(string[] arrData)
     {
         double fHpMax = double.Parse(arrData[0], CultureInfo.InvariantCulture);
         double fHp = double.Parse(arrData[1], CultureInfo.InvariantCulture);
-        float  fSpeed = float.Parse(arrData[2], CultureInfo.InvariantCulture);
-        double fDefence = double.Parse(arrData[3], CultureInfo.InvariantCulture);
-        float  fDamage = float.Parse(arrData[4], CultureInfo.InvariantCulture);
+        float  fDefence = float.Parse(arrData[2], CultureInfo.InvariantCulture);
+        double nAttack = double.Parse(arrData[3], CultureInfo.InvariantCulture);
+        float  fSpeed = float.Parse(arrData[4], CultureInfo.InvariantCulture);
         int   nGold = int.Parse(arrData[5]);
         float fPosX = float.Parse(arrData[8], CultureInfo.InvariantCulture);
         float fPosY = float.Parse(arrData[9], CultureInfo.InvariantCulture);
@@ -262,7 +262,7 @@ public class GameMNG : MonoBehaviour
         }
 
         Monster mon = makeMonsterCopy(nType);
-        mon.init(this, fHpMax, (int)fSpeed, fDefence, fDamage, nGold, bBoss, nType);
+        mon.init(this, fHpMax, (int)fDefence, nAttack, fSpeed, nGold, bBoss, nType);
         // HP is set after init so the saved current HP replaces the full health init gives.
         mon.fHP = fHp;
         mon.nDirection = nDirection;
@@ -1677,15 +1677,15 @@ public class GameMNG : MonoBehaviour
     {
         if(pd.nType == 0)
         {
-            PopupMissionClear test = pd.gameObject.GetComponent<PopupMissionClear>();
-            listPopupMissionClear.Remove(test);
-            Destroy(test.gameObject);
+            PopupMissionClear popupMissionClear = pd.gameObject.GetComponent<PopupMissionClear>();
+            listPopupMissionClear.Remove(popupMissionClear);
+            Destroy(popupMissionClear.gameObject);
         }
         else if(pd.nType == 1)
         {
-            PopupRpGold test = pd.gameObject.GetComponent<PopupRpGold>();
-            listPopupRpGold.Remove(test);
-            Destroy(test.gameObject);
+            PopupRpGold popupRpGold = pd.gameObject.GetComponent<PopupRpGold>();
+            listPopupRpGold.Remove(popupRpGold);
+            Destroy(popupRpGold.gameObject);
         }
     }
 

@@ -115,9 +115,9 @@ public class Item : MonoBehaviour
         {
             return;
         }
-        GameObject temp = Instantiate(ResourceMNG.getInstance().goBullet) as GameObject;
-        temp.transform.position = this.gameObject.transform.position;
-        temp.GetComponent<Bullet>().init(this);
+        GameObject goBullet = Instantiate(ResourceMNG.getInstance().goBullet) as GameObject;
+        goBullet.transform.position = this.gameObject.transform.position;
+        goBullet.GetComponent<Bullet>().init(this);
         fUpdate = 0;
     }
     void makeAdditionalBullet()
@@ -126,9 +126,9 @@ public class Item : MonoBehaviour
         {
             return;
         }
-        GameObject temp = Instantiate(ResourceMNG.getInstance().goBullet) as GameObject;
-        temp.transform.position = this.gameObject.transform.position;
-        temp.GetComponent<Bullet>().init(this, fAdditionalFiveSeconds);
+        GameObject goBullet = Instantiate(ResourceMNG.getInstance().goBullet) as GameObject;
+        goBullet.transform.position = this.gameObject.transform.position;
+        goBullet.GetComponent<Bullet>().init(this, fAdditionalFiveSeconds);
         fUpdateAdditional = 0;
     }
 

@@ -78,16 +78,16 @@ public class Mission : MonoBehaviour {
         }
         else if (mType == Type.FullSlot)
         {
-            int nCount = 0;
+            int nPlaceFilled = 0;
             for (int a = 0; a < GameMNG.getInstance().listPlace.Count; a++)
             {
                 if (GameMNG.getInstance().listPlace[a].mItem != null)
                 {
-                    nCount++;
+                    nPlaceFilled++;
                 }
             }
             // Clears only when exactly 21 places hold an item.
-            if (nCount == 21)
+            if (nPlaceFilled == 21)
             {
                 clear();
                 return true;

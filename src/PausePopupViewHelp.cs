@@ -6,16 +6,16 @@ public class PausePopupViewHelp : MonoBehaviour
 	
 	public void openPopup()
 	{
-		GameObject medal = (GameObject)Instantiate(helpPopup);
+		GameObject goPopup = (GameObject)Instantiate(helpPopup);
 		// Requires a GameObject named Camera. The popup is registered with the main scene manager
 		// if it exists, otherwise with the game manager.
-		medal.transform.parent = GameObject.Find("Camera").transform;
+		goPopup.transform.parent = GameObject.Find("Camera").transform;
 
 		if(MainSceneMNG.getInstance() != null) {
-			MainSceneMNG.getInstance().goPnlInfo = medal;
+			MainSceneMNG.getInstance().goPnlInfo = goPopup;
 		} 
 		else if(GameMNG.getInstance() != null) {
-			GameMNG.getInstance().pnlMNG.goPnlHelp = medal;
+			GameMNG.getInstance().pnlMNG.goPnlHelp = goPopup;
 		}
 	}
 }

@@ -215,8 +215,8 @@ public class ProgramDataMNG : MonoBehaviour
         // this line.
         timeSpan = TimeSpan.Parse(PlayerPrefs.GetString("timeSpan"));
 
-        int on_off = PlayerPrefs.GetInt("soundOnOff");
-        if (on_off == 1)
+        int nSoundOnOff = PlayerPrefs.GetInt("soundOnOff");
+        if (nSoundOnOff == 1)
         {
             soundOnOff = true;
         }

@@ -50,17 +50,17 @@ public class RuneUIMNG : MonoBehaviour
     /// </summary>
     public void watchAd()
     {
-        bool bAb = false;
+        bool bCanUpgrade = false;
         for (int i = 0; i < ProgramDataMNG.getInstance().listRuneLevel.Count; i++)
         {
             if (ProgramDataMNG.getInstance().listRuneLevel[i] < 100)
             {
-                bAb = true;
+                bCanUpgrade = true;
                 break;
             }
         }
 
-        if (!bAb)
+        if (!bCanUpgrade)
         {
             goNoUpgrade.SetActive(true);
         }

@@ -73,7 +73,7 @@ public class TestMNG : MonoBehaviour
 
 	private void parseData(string strData)
 	{
-		TestSaveData mData = new TestSaveData();
+		TestSaveData testData = new TestSaveData();
 
 		// Format: levels split by '!', fields by ',' in the order LevelSaveData.ToString writes
 		// them.
@@ -83,17 +83,17 @@ public class TestMNG : MonoBehaviour
 		{
 			LevelSaveData saveData = new LevelSaveData();
 
-			string[] strArray_ = strArray[i].Split(',');
+			string[] arrField = strArray[i].Split(',');
 
-			saveData.nLevel = int.Parse(strArray_[0]);
-			saveData.fAttack = float.Parse(strArray_[1], CultureInfo.InvariantCulture);
-			saveData.fAttackSpeed = float.Parse(strArray_[2], CultureInfo.InvariantCulture);
-			saveData.nFinal = int.Parse(strArray_[3]);
+			saveData.nLevel = int.Parse(arrField[0]);
+			saveData.fAttack = float.Parse(arrField[1], CultureInfo.InvariantCulture);
+			saveData.fAttackSpeed = float.Parse(arrField[2], CultureInfo.InvariantCulture);
+			saveData.nFinal = int.Parse(arrField[3]);
 
-			mData.listData.Add(saveData);
+			testData.listData.Add(saveData);
 		}
 
-		listData.Add(mData);
+		listData.Add(testData);
 	}
 
 	private void refresh()
