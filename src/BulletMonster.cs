@@ -35,7 +35,7 @@ public class BulletMonster : MonoBehaviour
         }
         else
         {
-            vecDist = vecDist.normalized * 0.2f * (float)GameMNG.fPlaySpeed;
+            vecDist = vecDist.normalized * 0.2f * GameMNG.fPlaySpeed;
         }
         transform.position += vecDist;
         if (bDestory)

@@ -39,7 +39,6 @@ public class Combination : MonoBehaviour
         GameObject goBtnCombine = NGUITools.AddChild(goMenu, ResourceMNG.getInstance().prefabCombineBtn);
         goBtnCombine.transform.localPosition = new Vector3(213, 0, 0);
         goBtnCombine.transform.localScale = new Vector3(0.9f, 0.9f, 1);
-        int nDist = listItem.Count;
         GameObject goItemDone = NGUITools.AddChild(goMenu, itemSprite);
         goItemDone.transform.localPosition = new Vector3(-280, 0, 0);
         goItemDone.transform.localScale = new Vector3(1.2f, 1.2f, 1);

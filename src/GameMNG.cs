@@ -110,8 +110,7 @@ public class GameMNG : MonoBehaviour
             GameMNG.fPlaySpeed = 0;
             nWave = ProgramDataMNG.getInstance().nLevelContinue + 1;
             nGold = ProgramDataMNG.getInstance().nGoldContinue;
-            WaveData mw = DataMNG.getInstance().getWave(nWave - 2);
-            setLabelEnemyInfo(mw);
+            setLabelEnemyInfo(DataMNG.getInstance().getWave(nWave - 2));
             goPnlContinue.SetActive(true);
         }
         else
@@ -508,7 +507,7 @@ public class GameMNG : MonoBehaviour
         {
             return;
         }
-        ProgramDataMNG.getInstance().nGemGet += (int)(nWave / 20) + 2;
+        ProgramDataMNG.getInstance().nGemGet += nWave / 20 + 2;
     }
 
     public void dealDamage(int nDamage)
@@ -935,27 +934,27 @@ public class GameMNG : MonoBehaviour
 
     void setLastStat()
     {
-        ProgramDataMNG.getInstance().listGameStat[0] = (double)mChampion.nAttack;
-        ProgramDataMNG.getInstance().listGameStat[1] = (double)mChampion.fAttackSpeed;
-        ProgramDataMNG.getInstance().listGameStat[2] = (double)mChampion.fDefence;
-        ProgramDataMNG.getInstance().listGameStat[3] = (double)mChampion.fCriticalRate;
-        ProgramDataMNG.getInstance().listGameStat[4] = (double)mChampion.fCriticalDamage;
-        ProgramDataMNG.getInstance().listGameStat[5] = (double)mChampion.fPenetrate;
-        ProgramDataMNG.getInstance().listGameStat[6] = (double)mChampion.fVampiric;
-        ProgramDataMNG.getInstance().listGameStat[7] = (double)mChampion.fSkillCooldown;
+        ProgramDataMNG.getInstance().listGameStat[0] = mChampion.nAttack;
+        ProgramDataMNG.getInstance().listGameStat[1] = mChampion.fAttackSpeed;
+        ProgramDataMNG.getInstance().listGameStat[2] = mChampion.fDefence;
+        ProgramDataMNG.getInstance().listGameStat[3] = mChampion.fCriticalRate;
+        ProgramDataMNG.getInstance().listGameStat[4] = mChampion.fCriticalDamage;
+        ProgramDataMNG.getInstance().listGameStat[5] = mChampion.fPenetrate;
+        ProgramDataMNG.getInstance().listGameStat[6] = mChampion.fVampiric;
+        ProgramDataMNG.getInstance().listGameStat[7] = mChampion.fSkillCooldown;
         ProgramDataMNG.getInstance().listGameStat[8] = mChampion.fHpMax;
-        ProgramDataMNG.getInstance().listGameStat[9] = (double)mChampion.fMpMax;
-        ProgramDataMNG.getInstance().listGameStat[10] = (double)mChampion.fHpRegen;
-        ProgramDataMNG.getInstance().listGameStat[11] = (double)mChampion.fMpRegen;
-        ProgramDataMNG.getInstance().listGameStat[12] = (double)mChampion.fBossDamage;
-        ProgramDataMNG.getInstance().listGameStat[13] = (double)mChampion.fSlow;
-        ProgramDataMNG.getInstance().listGameStat[14] = (double)mChampion.fAdditionalFiveSeconds;
-        ProgramDataMNG.getInstance().listGameStat[15] = (double)mChampion.fSplash;
-        ProgramDataMNG.getInstance().listGameStat[16] = (double)mChampion.fReflect;
-        ProgramDataMNG.getInstance().listGameStat[17] = (double)mChampion.fDeath;
-        ProgramDataMNG.getInstance().listGameStat[18] = (double)mChampion.fNoDamage;
-        ProgramDataMNG.getInstance().listGameStat[19] = (double)mChampion.fCriticalMpRegen;
-        ProgramDataMNG.getInstance().listGameStat[20] = (double)mChampion.fDotDamage;
+        ProgramDataMNG.getInstance().listGameStat[9] = mChampion.fMpMax;
+        ProgramDataMNG.getInstance().listGameStat[10] = mChampion.fHpRegen;
+        ProgramDataMNG.getInstance().listGameStat[11] = mChampion.fMpRegen;
+        ProgramDataMNG.getInstance().listGameStat[12] = mChampion.fBossDamage;
+        ProgramDataMNG.getInstance().listGameStat[13] = mChampion.fSlow;
+        ProgramDataMNG.getInstance().listGameStat[14] = mChampion.fAdditionalFiveSeconds;
+        ProgramDataMNG.getInstance().listGameStat[15] = mChampion.fSplash;
+        ProgramDataMNG.getInstance().listGameStat[16] = mChampion.fReflect;
+        ProgramDataMNG.getInstance().listGameStat[17] = mChampion.fDeath;
+        ProgramDataMNG.getInstance().listGameStat[18] = mChampion.fNoDamage;
+        ProgramDataMNG.getInstance().listGameStat[19] = mChampion.fCriticalMpRegen;
+        ProgramDataMNG.getInstance().listGameStat[20] = mChampion.fDotDamage;
     }
 
     void setLastFinal()

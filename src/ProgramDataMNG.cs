@@ -687,14 +687,12 @@ public class ProgramDataMNG : MonoBehaviour
 
     public static string ByteToString(byte[] strByte)
     {
-        string str = System.Text.Encoding.UTF8.GetString(strByte);
-        return str;
+        return System.Text.Encoding.UTF8.GetString(strByte);
     }
 
     public static byte[] StringToByte(string str)
     {
-        byte[] StrByte = System.Text.Encoding.UTF8.GetBytes(str);
-        return StrByte;
+        return System.Text.Encoding.UTF8.GetBytes(str);
     }
 
 
