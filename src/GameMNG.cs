@@ -257,7 +257,7 @@ public class GameMNG : MonoBehaviour
         int nType = int.Parse(arrData[6]);
         if (bBoss)
         {
-            nType = 5;
+            nType = (int)WaveData.Type.Boss;
         }
 
         Monster mon = makeMonsterCopy(nType);

@@ -186,7 +186,7 @@ public class Monster : MonoBehaviour{
 
 			if (gameObject.transform.position.x <= -2.4f)
 			{
-				nDirection = 0;
+				nDirection = (int)WaveData.Direction.Up;
 			}
 		}
 	}
